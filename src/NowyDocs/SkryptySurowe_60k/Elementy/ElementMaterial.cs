@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Elementy
+{
+    public class ElementMaterial : MonoBehaviour {
+        public Material MaterialElementu;
+    }
+}

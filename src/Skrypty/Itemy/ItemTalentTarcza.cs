@@ -1,0 +1,37 @@
+using UnityEngine;
+
+namespace Itemy
+{
+    public class ItemTalentTarcza : MonoBehaviour
+    {
+        public float SzansaNaTalent = 15f;
+        public float WartoscZadzialania = 50f;
+        public float RedukcjaObrazenProcentowa = 50f;
+
+        void Awake()
+        {
+            GameEvents.AddListener<Event_PlayerTakeDamage>("Event_OnPlayerTakeDamage", Event_OnPlayerTakeDamage);
+        }
+        void OnPrepareDestroy()
+        {
+            GameEvents.RemoveListener<Event_PlayerTakeDamage>("Event_OnPlayerTakeDamage", Event_OnPlayerTakeDamage);
+        }
+
+        public void Event_OnPlayerTakeDamage(Event_PlayerTakeDamage _Enemy)
+        {
+            bool szansa = GameHelper.SzansaProcentowa(SzansaNaTalent);
+            if (szansa == false)
+                return;
+            float maxhp = PlayerProfile.Instance.StatystykiGracza.StatystykiGracza.Zycie.FixedWartosc;
+            float ilehp = PlayerProfile.Instance.StatystykiGracza.IloscZycia;
+            float procent = GameHelper.WartoscProcentowaZLiczby(maxhp, WartoscZadzialania);
+            if (ilehp > procent)
+                return;
+            float value = GameHelper.WartoscProcentowaZLiczby(_Enemy.Obrazenia, RedukcjaObrazenProcentowa);
+            _Enemy.Obrazenia -= value;
+            if (_Enemy.Obrazenia < 1f)
+                _Enemy.Obrazenia = 1f;
+        }
+
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Nogi : MonoBehaviour
+{
+
+    public int NumerAnimacji;
+
+    // Use this for initialization
+    void Awake()
+    {
+    }
+}

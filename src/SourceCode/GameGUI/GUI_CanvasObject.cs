@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GUI_CanvasObject : MonoBehaviour 
+{
+    public GameObject Obiekt;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Elementy
+{
+    public enum EPlayerSIde
+    {
+        Lewo,
+        Prawo,
+        Dul,
+        Gura
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum EElementRarity {
+    Normalny,
+    Zadki,
+    BardzoZadki,
+    NIezidentyfikowany
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Itemy {
+    public enum ETypRegeneracjiZycia {
+        Czasowa,
+        PonizejWartosciHPGracza,
+        SzansaPrzyDostaniuObrazen,
+        WampiryzmHP,
+        StalaRegeneracja
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Specjalne
+{
+    public enum EEfektStop
+    {
+        Zatrzymywanie, Odtwarzanie,Uspienie,Wznowienie
+    }
+}

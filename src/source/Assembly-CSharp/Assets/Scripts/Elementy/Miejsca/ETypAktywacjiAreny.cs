@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Elementy
+{
+    public enum ETypAktywacjiAreny
+    {
+        TriggerEnter,
+        ChangeSpriteOnTrigger
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Pety {
+    public enum EPetColisionTeker {
+        ObiektyKoloGracza,
+        ObiektyKoloPotwora,
+        GraczPotemPotwor,
+        PotworPotemGracz
+    }
+}

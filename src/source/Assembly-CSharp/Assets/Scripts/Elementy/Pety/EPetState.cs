@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Pety {
+    public enum EPetState {
+        Latanie,
+        Stanie
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Enemies {
+    public enum EEnemyLockStatistic {
+        NieBlokuj,
+        Wszytskie,
+        Ujemne,
+        Dodatnie
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Enemies {
+    public enum EEnemySkilType
+    {
+        Normalny,
+        Zadki,
+        BardzoZadki,
+        MiniBoss
+    }
+}

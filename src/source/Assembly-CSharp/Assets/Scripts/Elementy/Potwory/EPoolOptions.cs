@@ -1,0 +1,5 @@
+public enum EPoolOptions
+{
+    UsePool,
+    DontUsePool
+}

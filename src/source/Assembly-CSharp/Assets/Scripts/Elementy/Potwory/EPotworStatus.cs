@@ -1,0 +1,5 @@
+public enum EPotworStatus {
+    Stanie,
+    Chodzenie,
+    Atak
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum ERodzajAtakuPotwora {
+    Pojedynczy,
+    Potrujny,
+    LosowyKierunek,
+    CzteryStrony,
+    OsiemStron
+}

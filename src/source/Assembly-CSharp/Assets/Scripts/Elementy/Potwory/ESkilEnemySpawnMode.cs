@@ -1,0 +1,7 @@
+namespace Enemies {
+    public enum ESkilEnemySpawnMode {
+        SpawnujNaPozycjiGracza,
+        SpawnujLosowoKoloGracza,
+        BufynaPotwory
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace LevelGui {
+    public enum ESciemniaczFazaKrok {
+        IsUP,
+        IsDown
+    }
+}

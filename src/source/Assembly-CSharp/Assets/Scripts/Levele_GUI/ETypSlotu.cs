@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace LevelGui
+{
+    public enum ETypSlotu
+    {
+        MalyPocisk,
+        DuzyPocisk,
+        Ksiega,
+        Mikstura,
+        Plecak,
+        Glowa,
+        Nogi,
+        Peleryna,
+        Zbroja,
+        BuffGracza,
+        Pety,
+        SkilPasywny
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum ELangContainerType {
+    Itemy,
+    ItemsMessages,
+    SimleText
+}

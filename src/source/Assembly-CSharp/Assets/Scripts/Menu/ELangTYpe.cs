@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+public enum ELangTYpe {
+    Angielski,
+    Polski,
+    Niemiecki,
+    Francuski,
+    Rosyjski,
+    Hiszpanski
+}

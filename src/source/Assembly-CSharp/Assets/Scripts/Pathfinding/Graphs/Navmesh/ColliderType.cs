@@ -1,0 +1,10 @@
+using UnityEngine;
+using Pathfinding;
+
+namespace Pathfinding {
+	public enum ColliderType {
+		Sphere,
+		Capsule,
+		Ray
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+namespace Pathfinding {
+	public enum RayDirection { Up, Down, Both }
+}

@@ -1,0 +1,7 @@
+public enum EZadajacyObrazenia {
+    Gracz,
+    Potwor,
+    Boss,
+    Friendly,
+    Zabijacz
+}

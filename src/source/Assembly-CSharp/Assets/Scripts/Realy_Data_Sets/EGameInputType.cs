@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum EgameInputType {
+    PositiveButton,
+    NegativeButton,
+    AltPositiveButton,
+    AltNegativeButoon,
+
+}

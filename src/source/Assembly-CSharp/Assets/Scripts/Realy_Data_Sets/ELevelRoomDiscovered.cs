@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ELevelRoomDiscovered {
+    Nieodkryty,
+    CzesciowoOdkryty,
+    Odkryty,
+
+}

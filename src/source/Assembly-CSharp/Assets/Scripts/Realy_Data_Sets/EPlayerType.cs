@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public enum EPlayerType {
+    Czarls, Ogniomistrz, Szkieletor, Gandalf, Golem
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum EstatystykaGraczaRodzaj {
+    WartoscBazowa,
+    BufyAktywne,
+    BufyCzasowe,
+    BufyStale
+}

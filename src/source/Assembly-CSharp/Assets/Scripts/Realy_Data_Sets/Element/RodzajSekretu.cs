@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum RodzajSekretu {
+    Zwykly,
+    ArenaMiniBosow,
+    KopalnieZlota,
+    KopalnieKrysztalow,
+    ArenyWalki,
+    Uciekinierzy,
+    Sklepikarze,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Itemy {
+    public enum EItemBuffStart {
+        OnStart,
+        OnTriggerEnter
+    }
+}

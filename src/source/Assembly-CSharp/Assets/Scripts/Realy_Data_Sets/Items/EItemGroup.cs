@@ -1,0 +1,18 @@
+public enum EItemGroup {
+    Pocisk =0,
+    PociskSpecjalny=1,
+    UzywanePrzyKliknieciu=3,
+    UzywanePrzyKliknieciuZCD = 4,
+    ZuzywajacySiePrzyWzieciu =5,
+    Pasywne=6,
+    Buty=7,
+    Peleryna=8,
+    Rece=9,
+    Glowa = 10,
+    Pet=11,
+    Niezidentyfikowany=12,
+    Podstawowa = 13,
+    StartoweGracza = 14,
+    Zycie = 15,
+    Specjalne = 16,
+}

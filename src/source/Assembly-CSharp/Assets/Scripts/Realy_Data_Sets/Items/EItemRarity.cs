@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum EItemRarity {
+    Normalny,
+    Zadki,
+    BardzoZadki,
+    NIezidentyfikowany
+}

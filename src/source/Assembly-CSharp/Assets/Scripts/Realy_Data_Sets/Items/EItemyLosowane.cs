@@ -1,0 +1,21 @@
+public enum EItemyLosowane {
+    Pocisk = 0,
+    PociskSpecjalny = 1,
+    UzywanePrzyKliknieciu = 3,
+    UzywanePrzyKliknieciuZCD = 4,
+    ZuzywajacySiePrzyWzieciu = 5,
+    Pasywne = 6,
+    Buty = 7,
+    Peleryna = 8,
+    Rece = 9,
+    Glowa = 10,
+    Pet = 11,
+    Wszytskie = 12,
+    Podstawowa = 13,
+    Specjalne = 14,
+    Ubrania = 15,
+    SamePociski = 16,
+    Zycie = 17,
+    Debug = 18,
+    SpecjalneBezPasywnych= 19
+}

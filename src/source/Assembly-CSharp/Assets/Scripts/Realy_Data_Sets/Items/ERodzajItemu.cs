@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public enum ERodzajItemu {
+    Zloto=1,
+    Zycie=2,
+    Energia=3,
+    Niezidentyfikowany=4,
+    MalyPocisk=5,
+    DuzyPocisk=6,
+    Peleryna=7,
+    Buty =8,
+    Zbroja=9,
+    Pet=10,
+    Pasywny=11,
+    Czapka=12,
+    Glowa=13,
+    ZuzywalnyPrzyKliknieciu=14,
+    ZuzywalnyZCD=15,
+    ZuzywalnyPrzyWzieciu=16,
+    Pierscien=17,
+    Amulet=18,
+    Pancerz=19,
+    Kamien=20,
+    BossWaluta=21,
+}

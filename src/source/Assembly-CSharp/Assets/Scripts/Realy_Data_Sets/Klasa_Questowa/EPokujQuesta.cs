@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Questy {
+    public enum EPokujQuesta {
+        Losowy,
+        TenSamPokuj
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Questy {
+    public enum EQuestPhase {
+        Nierozpoczety,
+        Rozpoczety,
+        DoOddania,
+        Ukonczony
+    }
+}

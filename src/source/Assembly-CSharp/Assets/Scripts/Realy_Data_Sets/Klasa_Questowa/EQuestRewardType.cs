@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Questy {
+    public enum EQuestRewardType {
+        Nic,
+        Poziom,
+        Xp,
+        Zloto,
+        BossWaluta
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ETypSpawnowaniaBomby {
+    PojedynczaNaPotworze,
+    NaWszystkichPotworach,
+    JednaBomba,
+    WieleBombWDystansie
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum EMonsterSkillTYpe {
+    Podstawowy,
+    Alternatywny,
+    BrakAtaku,
+    SkilSpecjalny,
+    
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum EPotworTypAtaku {
+    PociskZwykly,
+    PociskSpecjalny,
+    AoeZwykle,
+    BombaZwykla,
+    SpawnObiektu,
+    ElementZucany
+    
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Specjalne {
+    public enum EMethodType {
+        OnDestroy,
+        OnAwake,
+        OnStart
+    }
+}

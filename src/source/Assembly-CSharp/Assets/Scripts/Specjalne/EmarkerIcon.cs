@@ -1,0 +1,10 @@
+using UnityEngine;
+using Pathfinding;
+
+namespace Specjalne {
+    public enum EmarkerIcon {
+        Override,
+        Potworzadki,
+        PotworBardzozadki
+    }
+}

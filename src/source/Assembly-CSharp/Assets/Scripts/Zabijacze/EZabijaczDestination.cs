@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+namespace Zabijacze {
+    public enum EZabijaczDestination {
+        KierunekPomiedzy,
+        Gracz,
+        LosowyKierunek
+    }
+}
