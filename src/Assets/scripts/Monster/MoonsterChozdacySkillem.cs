@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum EPotworSkilUse
-{
-    None,
-    TYLKO_ATAK, // uzywa tylko w roznych fazach walki
-}
-
 /// <summary>
 /// Klasa uzywana przez potwory klasy bossow. Przechowuje informacje o uzyciu skilli przez potwory.
 /// </summary>

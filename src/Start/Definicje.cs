@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+
+namespace Start
+{
+    /// <summary>
+    /// Start gry: definicje scen (po nazwach z Application.LoadLevel) i prefabow (sciezki Resources.Load),
+    /// rejestrowane w silniku. Kolejnosc scen jak w buildzie: pierwsza jest EkranStartowy.
+    /// </summary>
+    public static class Definicje
+    {
+        public static void Zarejestruj()
+        {
+            Engine.RegisterScene("EkranStartowy", SceneStartowe.EkranStartowy);
+            // sceny, ktore wypelniaja kolejne etapy
+            foreach (string scena in new[] { "Intro", "Menu", "NowaGra", "Credits", "Outro", "LevelLoader",
+                "ScenaTestowa", "Podziemia", "Level_2", "Pustkowia", "Cmentarz", "TestSwiatel" })
+            {
+                Engine.RegisterScene(scena, () => { });
+            }
+        }
+
+        /// <summary>Obiekt z komponentami, pod rodzicem (jak w hierarchii sceny).</summary>
+        public static GameObject Obiekt(string nazwa, Transform rodzic, params Type[] komponenty)
+        {
+            GameObject obiekt = new GameObject(nazwa, komponenty);
+            if (rodzic != null)
+            {
+                obiekt.transform.SetParent(rodzic, false);
+            }
+            return obiekt;
+        }
+
+        /// <summary>Sprite z pustym obrazem (zamiast grafiki), nazwany jak w projekcie.</summary>
+        public static Sprite Sprite(string nazwa)
+        {
+            return Resources.Load<Sprite>(nazwa);
+        }
+    }
+}
