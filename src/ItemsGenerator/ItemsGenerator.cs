@@ -315,7 +315,7 @@ public class ItemsGenerator : MonoBehaviour
     /// <param name="Wsp_BardzoZadkie"></param>
     /// <param name="_AddForce"></param>
     /// <returns></returns>
-	public bool LoasujItemWypadajacy(EItemyLosowane _Grupa, float _Szansa, Vector3 _Pozycja, int Wsp_Normalne, int Wsp_Zadkie, int Wsp_BardzoZadkie, bool _AddForce)
+	public bool LoasujItemWypadajacy(EItemyLosowane _Grupa, float _Szansa, Vector3 _Pozycja, int Wsp_Normalne = 0, int Wsp_Zadkie = 0, int Wsp_BardzoZadkie = 0, bool _AddForce = true)
 	{
 		GameItem item = LosujItem(_Grupa, _Szansa, Wsp_Normalne, Wsp_Zadkie, Wsp_BardzoZadkie);
         

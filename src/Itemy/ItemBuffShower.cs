@@ -29,7 +29,7 @@ namespace Itemy
 
         private void Start()
         {
-            if (StartBuff == EItemBuffStart.OnAwake)
+            if (StartBuff == EItemBuffStart.OnStart)
             {
                 Create();
             }

@@ -35,7 +35,7 @@ public class ItemLezacyTrigger : MonoBehaviour
 
             if (PlayerControler.Instance.AktywneItemy.MogeDodacItem(Item))
             {
-                PlayerControler.Instance.DodajItem(Item);
+                PlayerControler.Instance.DodajItem(Item, true);
                 if (Item != null)
                 {
                     GameEvents.Broadcast<GameItem ,Vector3>("Event_OnItemConsume", Item, transform.position);
@@ -48,7 +48,7 @@ public class ItemLezacyTrigger : MonoBehaviour
                 GameItem BackItem = PlayerControler.Instance.AktywneItemy.PobierzZalozonyItem(Item);
                 if (BackItem != null)
                 {
-                    PlayerControler.Instance.DodajItem(Item);
+                    PlayerControler.Instance.DodajItem(Item, true);
                     PlaySound(Item);
                     Item = BackItem;
                     Rodzic.RecreateItem(BackItem);

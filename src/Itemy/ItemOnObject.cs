@@ -37,7 +37,7 @@ namespace Itemy
                 return;
             }
            
-            ItemsGenerator.Instance.LoasujItemWypadajacy(It, transform.position);
+            ItemsGenerator.Instance.LoasujItemWypadajacy(It, transform.position, true);
         }
 
         private void Start()

@@ -1795,7 +1795,7 @@ public class Monster : MonoBehaviour
     }
     [System.NonSerialized]
     [HideInInspector]
-    public Enemies.EEnemySkilType TypPotwora = Enemies.EEnemySkilType.Nic; // o jesli to zadnik i tym podobne super potwory
+    public Enemies.EEnemySkilType TypPotwora = Enemies.EEnemySkilType.Normalny; // o jesli to zadnik i tym podobne super potwory
     public bool NiszczZwloki = false;
     private MonsterSkil SkilSpecjalny;
     private AudioClip OverrideDzwiekAtaku;
@@ -1887,7 +1887,7 @@ public class Monster : MonoBehaviour
         }
 
 
-        if (TypPotwora == Enemies.EEnemySkilType.Nic)
+        if (TypPotwora == Enemies.EEnemySkilType.Normalny)
         {
             return;
         }

@@ -18,7 +18,7 @@ namespace Enemies{
 		[Tooltip ("TRUE - boss ignoruje ataki garcza")]
 		public bool IgnorujAtakiGracza = false;
 		[Tooltip ("Kont startowy z jakim zaczyna boss")]
-		public ElementKont KontStartowy = null;
+		public ElementKont KontStartowy;
 		[Tooltip ("Fazy Hp tego bosa")]
 		public BossHpPhase FazyHP = null;
 		#endregion

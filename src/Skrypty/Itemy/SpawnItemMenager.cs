@@ -11,6 +11,11 @@ namespace Itemy
         [System.NonSerialized]
         public bool DontSpawn;
 
+        public void MESSAGE_DISABLE_DROP()
+        {
+            DontSpawn = true;
+        }
+
         void OnPrepareDestroy()
         {
             if (ItemWyspanowaney) return;

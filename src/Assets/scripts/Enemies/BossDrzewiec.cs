@@ -1622,7 +1622,7 @@ namespace Enemies
 			}
 
 			//Spinamy dmg od przeciwnika
-			if( IsFaza(1) && _Dmg.KtoZadaalObrazenia == EWhoAttack.Gracz && _Dmg.TypObrazen != EDamageTYpe.Czasowe)
+			if( IsFaza(1) && _Dmg.KtoZadaalObrazenia == EZadajacyObrazenia.Gracz && _Dmg.TypObrazen != EDamageTYpe.Czasowe)
 			{
 				bool _Szansa = GameHelper.SzansaProcentowa(SzansanaBombe);
 				
@@ -1640,13 +1640,13 @@ namespace Enemies
 
 			
 			//Jak sobie kk i gracz nie zadaje obrazen, ale gracz i tak sie atakuje
-			if( IgnorujAtakiGracza && _Dmg.KtoZadaalObrazenia == EWhoAttack.Gracz )
+			if( IgnorujAtakiGracza && _Dmg.KtoZadaalObrazenia == EZadajacyObrazenia.Gracz )
 			{
 				return;
 			}
 			
 			//Czy dosat normalny hit od wroga?
-			if( _Dmg.TypObrazen == EDamageTYpe.Normalne)
+			if( _Dmg.TypObrazen == EDamageTYpe.Bezposrednie)
 			{
 				Dostalem = true;
 			}

@@ -77,6 +77,19 @@ public class GameFilesPaths
         }
     }
     //--------------------------------
+    public static string FullEnitvareFolder
+    {
+        get
+        {
+            string patch = Path.Combine(GameFilesPaths.MyDocumentPatch, "Enitvare");
+
+            if (!FolderExist(patch))
+                CreateFolder(patch);
+
+            return patch;
+        }
+    }
+    //--------------------------------
     public static string FullRazenrothFolder
     {
         get

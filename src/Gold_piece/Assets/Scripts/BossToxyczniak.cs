@@ -994,7 +994,7 @@ public class BossToxyczniak : MonoBehaviour
         {
             AutoActivate();
         }
-        if(_Dmg.TypObrazen == EDamageTYpe.Fizyczne)
+        if(_Dmg.TypObrazen == EDamageTYpe.Bezposrednie)
             Dostalem = true;
 
         //Event wyslany na odbior DMG
@@ -1042,7 +1042,7 @@ public class BossToxyczniak : MonoBehaviour
                 GameSounds.PlaySound(DziwiekiDostania, Pozycja.position, false);
                 OdstepDzwiekuDostania = 0.0f;
             }
-            else if(_Dmg.TypObrazen == EDamageTYpe.Fizyczne || _Dmg.TypObrazen == EDamageTYpe.Bomba)
+            else if(_Dmg.TypObrazen == EDamageTYpe.Bezposrednie || _Dmg.TypObrazen == EDamageTYpe.Bomba)
                 GameSounds.PlaySound(DziwiekiDostania, Pozycja.position, false);
 
             

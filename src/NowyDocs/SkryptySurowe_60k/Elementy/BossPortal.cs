@@ -31,7 +31,7 @@ namespace Elementy
             if (!this.IsPortaling)
                 return;
             UISciemniacz Sciemniacz = LevelNewGUIControler.Instance.Sciemniacz;
-            if (Sciemniacz.Krok != UISciemniacz.SciemniaczKrok.Calosc)
+            if (Sciemniacz.Krok != LevelGui.ESciemniaczFazaKrok.IsUP)
                 return;
             PlayerControler.Instance.PortalPlayeraDoBosa();
             Sciemniacz.SetTeleport();

@@ -2182,7 +2182,7 @@ namespace Enemies
 
                 EPlayerType typGracza = PlayerProfile.Instance.PostacGracza;
 
-                if(typGracza == EPlayerType.Krasnolod)
+                if(typGracza == EPlayerType.Czarls)
                 {
                     AchievementsSystem.Instance.NauczAchievement("licznik_czrls_zabicie_razenroth", 1);
                 }

@@ -76,7 +76,7 @@ public class GameConsole : MonoBehaviour {
 
 			GUI.color = Color.white;
 
-			if ( GameSettings.RodzajSceny == EScenaRodzaj.Pograjmy) {
+			if ( GameSettings.RodzajSceny == ERodzajSceny.Poziom) {
 				GUILayout.BeginHorizontal();
 					GUILayout.Label("Klucz Itemu:");
 					Klucz_Itemu = GUILayout.TextField( Klucz_Itemu );
@@ -1014,7 +1014,7 @@ public class GameConsole : MonoBehaviour {
 		if (GUILayout.Button("Konsola")) {
 			TabIndex = 0;
 		}
-		if ( GameSettings.RodzajSceny == EScenaRodzaj.Pograjmy) {
+		if ( GameSettings.RodzajSceny == ERodzajSceny.Poziom) {
 			if (GUILayout.Button("Statystyki")) {
 				TabIndex = 1;
 			}
@@ -1022,7 +1022,7 @@ public class GameConsole : MonoBehaviour {
 		if (GUILayout.Button("Dzwieki")) {
 			TabIndex = 2;
 		}
-		if ( GameSettings.RodzajSceny == EScenaRodzaj.Pograjmy) {
+		if ( GameSettings.RodzajSceny == ERodzajSceny.Poziom) {
 			if (GUILayout.Button("Itemy")) {
 				TabIndex = 3;
 				ItemsUsed = 0;
@@ -1038,18 +1038,18 @@ public class GameConsole : MonoBehaviour {
 		if (GUILayout.Button("Sceny")) {
 			TabIndex = 6;
 		}
-		if ( GameSettings.RodzajSceny == EScenaRodzaj.Pograjmy) {
+		if ( GameSettings.RodzajSceny == ERodzajSceny.Poziom) {
 			if (GUILayout.Button("Elementy")) {
 				TabIndex = 7;
 				this.ElementyMapy = ElementsDataBase.Instance.GetContener( EElementGroup.ElementyNIszczone);
 			}
 		}
-		if ( GameSettings.RodzajSceny == EScenaRodzaj.Pograjmy) {
+		if ( GameSettings.RodzajSceny == ERodzajSceny.Poziom) {
 			if (GUILayout.Button("Inne")) {
 				TabIndex = 8;
 			}
 		}
-		if ( GameSettings.RodzajSceny == EScenaRodzaj.Pograjmy) {
+		if ( GameSettings.RodzajSceny == ERodzajSceny.Poziom) {
 			if (GUILayout.Button("Achie")) {
 				TabIndex = 9;
 			}
@@ -1060,13 +1060,13 @@ public class GameConsole : MonoBehaviour {
 		if (TabIndex == 0) {
 			Konsola();
 		} else if (TabIndex == 1) {
-			if ( GameSettings.RodzajSceny == EScenaRodzaj.Pograjmy) {
+			if ( GameSettings.RodzajSceny == ERodzajSceny.Poziom) {
 				Statystyki();
 			}
 		} else if (TabIndex == 2) {
 			Dzwieki();
 		} else if (TabIndex == 3) {
-			if ( GameSettings.RodzajSceny == EScenaRodzaj.Pograjmy) {
+			if ( GameSettings.RodzajSceny == ERodzajSceny.Poziom) {
 				Itemy();
 			}
 		} else if (TabIndex == 4) {
@@ -1076,7 +1076,7 @@ public class GameConsole : MonoBehaviour {
 		} else if (TabIndex == 6) {
 			PokazSceny();
 		} else if (TabIndex == 7) {
-			if ( GameSettings.RodzajSceny == EScenaRodzaj.Pograjmy) {
+			if ( GameSettings.RodzajSceny == ERodzajSceny.Poziom) {
 				Elementy();
 			}
 		} else if (TabIndex == 8) {

@@ -43,8 +43,8 @@ namespace Itemy
 
         public void Event_OnEnemyTakeDamage(GameObject _Sender,Event_ApplyDmg _Dmg)
         {
-            if (_Dmg.KtoZadaalObrazenia != EObrazeniaOd.Bron) return;
-            if (_Dmg.TypObrazen != EObrazeniaTyp.Normalne) return;
+            if (_Dmg.KtoZadaalObrazenia != EZadajacyObrazenia.Gracz) return;
+            if (_Dmg.TypObrazen != EDamageTYpe.Bezposrednie) return;
             bool Szansa = GameHelper.SzansaProcentowa(SzansaPrzyUderzeniu);
             if (Szansa == false) return;
 

@@ -4,9 +4,9 @@ using UnityEngine;
 [Serializable]
 public class TrudnoscOpis
 {
-    public STRPoziom Normalny = null;
-    public STRPoziom Koszmar = null;
-    public STRPoziom Pieklo = null;
+    public STRPoziom Normalny;
+    public STRPoziom Koszmar;
+    public STRPoziom Pieklo;
 
     public float Item_Szansa = 0f;
     public int Item_Normalny = 0;

@@ -35,9 +35,9 @@ public class AchievementsSystem : MonoBehaviour
 	private bool SteamLoaded=false;
 	private bool OdpowiedzSteama=false;
 	private bool ZainicjalizujAchievementy=false;
-	private Callback<UserStatsReceived_t> m_UserStatsReceived;
-	private Callback<UserStatsStored_t> m_UserStatsStored;
-	private Callback<UserAchievementStored_t> m_UserAchievementStored;
+	private Steamworks.Callback<UserStatsReceived_t> m_UserStatsReceived;
+	private Steamworks.Callback<UserStatsStored_t> m_UserStatsStored;
+	private Steamworks.Callback<UserAchievementStored_t> m_UserAchievementStored;
 
 	//Waluta potwora
 	[System.NonSerialized]
@@ -197,9 +197,9 @@ public class AchievementsSystem : MonoBehaviour
 		
 		//Sprawdzamy steam
 		m_GameID = new CGameID(SteamUtils.GetAppID());
-		m_UserStatsReceived = Callback<UserStatsReceived_t>.Create(OnUserStatsReceived);
-		m_UserStatsStored = Callback<UserStatsStored_t>.Create(OnUserStatsStored);
-		m_UserAchievementStored = Callback<UserAchievementStored_t>.Create(OnAchievementStored);
+		m_UserStatsReceived = Steamworks.Callback<UserStatsReceived_t>.Create(OnUserStatsReceived);
+		m_UserStatsStored = Steamworks.Callback<UserStatsStored_t>.Create(OnUserStatsStored);
+		m_UserAchievementStored = Steamworks.Callback<UserAchievementStored_t>.Create(OnAchievementStored);
 		Debug.Log("Zainicjalizowalem");
 		SteamLoaded=false;
 		OdpowiedzSteama=false;

@@ -782,7 +782,7 @@ public class PlayerControler : MonoBehaviour
 		
 		Val-=GameHelper.WartoscProcentowaZLiczby(Val, MojeStatystyki.RedukcjaObrazen.FixedWartosc);
 		
-		if(_dmg.TypObrazen != EDamageTYpe.Normalny)
+		if(_dmg.TypObrazen != EDamageTYpe.Bezposrednie)
 		{
 			Val -=GameHelper.WartoscProcentowaZLiczby(Val, MojeStatystyki.RedukcjaObrazenObszarowych.FixedWartosc);
 		}
@@ -939,7 +939,7 @@ public class PlayerControler : MonoBehaviour
 			GameItem PociskMaly = ItemsDataBase.Instance.PobierzItemStartowy(AktywnaPostac.PociskMaly, ERodzajItemu.MalyPocisk);
 			if(PociskMaly != null)
 			{
-				AktywneItemy.DodajItem(PociskMaly, this.gameObject);
+				AktywneItemy.DodajItem(PociskMaly, this.gameObject, false, true);
 			}
 			
 			else
@@ -954,7 +954,7 @@ public class PlayerControler : MonoBehaviour
 		   GameItem PociskDuzy = ItemsDataBase.Instance.PobierzItemStartowy(AktywnaPostac.PociskDuzy, ERodzajItemu.DuzyPocisk);
 		   if(PociskDuzy != null)
 		   {
-				AktywneItemy.DodajItem(PociskDuzy, this.gameObject);   
+				AktywneItemy.DodajItem(PociskDuzy, this.gameObject, false, true);   
 		   }
 		
 		   else

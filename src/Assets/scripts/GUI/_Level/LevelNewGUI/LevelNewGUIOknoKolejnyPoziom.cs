@@ -24,7 +24,7 @@ namespace LevelGui
             {
                 return;
             }
-            if (this.RodzajSceny == ERodzajSceny.Game)
+            if (this.RodzajSceny == ERodzajSceny.Poziom)
             {
                 GameSettings.PoziomDoWczytania = PoziomDoWczytania;
                 GameSounds.PlayGlobalSound2D("gui_button");

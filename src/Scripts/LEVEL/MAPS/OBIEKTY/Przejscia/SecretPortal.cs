@@ -83,7 +83,7 @@ public class SecretPortal : MonoBehaviour
         if (IsPortaling)
         {
             var Sciemniacz = LevelGui.LevelNewGUIControler.Instance.Sciemniacz;
-            if (Sciemniacz.Krok == LevelGui.ESterowanieScianemiacza.czekanie)
+            if (Sciemniacz.Krok == LevelGui.ESciemniaczFazaKrok.IsUP)
             {
                 Teleport();
                 Sciemniacz.SetTeleport();

@@ -5,10 +5,10 @@ using UnityEngine;
 [Serializable]
 public class MonsterSkil
 {
-    public EPotworSkilUse Uzycie = EPotworSkilUse.Atak;
+    public EPotworSkilUse Uzycie = EPotworSkilUse.UzyjNaCelowniku;
     public GameObject Spawner;
     public EPotworTypAtaku TypAtaku = EPotworTypAtaku.PociskZwykly;
-    public ERodzajAtakuPotwora RodzajAtaku = ERodzajAtakuPotwora.Preferowany;
+    public ERodzajAtakuPotwora RodzajAtaku = ERodzajAtakuPotwora.Pojedynczy;
 
     public AudioClip DzwiekAtaku;
     public int Waga = 10;

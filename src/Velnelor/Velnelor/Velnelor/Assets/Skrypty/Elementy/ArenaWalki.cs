@@ -125,7 +125,7 @@ namespace Elementy
         {
             if (other.isTrigger) return;
             if(this.ArenaAktywna) return;
-            if (this.Aktywacja != ETypAktywacjiAreny.Standardowo) return;
+            if (this.Aktywacja != ETypAktywacjiAreny.TriggerEnter) return;
 
             if(other.tag == "Gracz")
             {

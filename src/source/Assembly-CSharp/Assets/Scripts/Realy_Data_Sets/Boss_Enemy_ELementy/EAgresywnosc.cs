@@ -1,0 +1,8 @@
+public enum EAgresywnosc {
+    Agresywny,
+    Glupi,
+    Passywny,
+    Spokojny,
+    Standardowy,
+    Stchorzliwy
+}

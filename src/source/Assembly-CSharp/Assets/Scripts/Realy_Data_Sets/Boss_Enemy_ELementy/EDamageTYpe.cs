@@ -1,0 +1,5 @@
+public enum EDamageTYpe {
+    Bezposrednie,
+    Czasowe,
+    Bomba
+}
