@@ -11,6 +11,7 @@ namespace Start
     {
         public static void Zarejestruj()
         {
+            Warstwy.Zarejestruj();
             Engine.RegisterScene("EkranStartowy", SceneStartowe.EkranStartowy);
             // sceny, ktore wypelniaja kolejne etapy
             foreach (string scena in new[] { "Intro", "Menu", "NowaGra", "Credits", "Outro", "LevelLoader",

@@ -12,6 +12,7 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
+    [Serializable]
     public class UnityEvent
     {
         UnityAction listeners;
@@ -21,6 +22,7 @@ namespace UnityEngine.Events
         public void Invoke() { if (listeners != null) listeners(); }
     }
 
+    [Serializable]
     public class UnityEvent<T0>
     {
         UnityAction<T0> listeners;
@@ -242,7 +244,7 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : Events.UnityEvent { }
+        [Serializable] public class ButtonClickedEvent : Events.UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
         internal override void Press(Vector2 p) { onClick.Invoke(); }
     }
@@ -254,7 +256,7 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public class ToggleEvent : Events.UnityEvent<bool> { }
+        [Serializable] public class ToggleEvent : Events.UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         public ToggleGroup group;
         public Graphic graphic;
@@ -276,7 +278,7 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : Events.UnityEvent<float> { }
+        [Serializable] public class SliderEvent : Events.UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
         public float minValue = 0, maxValue = 1;
         public bool wholeNumbers;
@@ -303,7 +305,7 @@ namespace UnityEngine.UI
 
     public class Scrollbar : Selectable
     {
-        public class ScrollEvent : Events.UnityEvent<float> { }
+        [Serializable] public class ScrollEvent : Events.UnityEvent<float> { }
         public ScrollEvent onValueChanged = new ScrollEvent();
         public float size = 0.2f;
         public int numberOfSteps;

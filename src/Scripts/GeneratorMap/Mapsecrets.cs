@@ -135,7 +135,7 @@ public class Mapsecrets
 
     public void UstawElementyStatyczne()
     {
-        if(TypSekretu == RodzajSekretu.Brak)
+        if(TypSekretu == RodzajSekretu.Zwykly)
         {
             return;
         }
@@ -302,7 +302,7 @@ public class Mapsecrets
 
     public void UstawElementyPotwory()
     {
-        if(TypSekretu == RodzajSekretu.Brak)
+        if(TypSekretu == RodzajSekretu.Zwykly)
         {
             return;
         }

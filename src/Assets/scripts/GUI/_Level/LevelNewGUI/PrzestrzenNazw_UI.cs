@@ -1,2 +1,0 @@
-// Przestrzen nazw, ktora LevelNewGUIControler importuja, a w ktorej nie ma jeszcze zadnej klasy.
-namespace UI { }
