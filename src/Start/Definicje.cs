@@ -13,8 +13,13 @@ namespace Start
         {
             Warstwy.Zarejestruj();
             Engine.RegisterScene("EkranStartowy", SceneStartowe.EkranStartowy);
+            Engine.RegisterScene("Intro", SceneStartowe.Intro);
+            Engine.RegisterScene("Menu", ScenaMenu.Menu);
+            Engine.RegisterScene("Credits", SceneStartowe.Credits);
+            Engine.RegisterScene("Outro", SceneStartowe.Outro);
+            Prefaby.Zarejestruj();
             // sceny, ktore wypelniaja kolejne etapy
-            foreach (string scena in new[] { "Intro", "Menu", "NowaGra", "Credits", "Outro", "LevelLoader",
+            foreach (string scena in new[] { "NowaGra", "LevelLoader",
                 "ScenaTestowa", "Podziemia", "Level_2", "Pustkowia", "Cmentarz", "TestSwiatel" })
             {
                 Engine.RegisterScene(scena, () => { });

@@ -383,8 +383,9 @@ namespace UnityEngine
                 Delegate wynik = null;
                 foreach (Delegate d in lista)
                 {
-                    object cel;
-                    Delegate nd = d.Target != null && d.Target is Object && map.TryGetValue(d.Target, out cel) ? Delegate.CreateDelegate(d.GetType(), cel, d.Method) : d;
+                    // a listener on a copied object, or a closure over copied objects, is pointed at the copy
+                    object cel = d.Target == null || d.Target is Object && !map.ContainsKey(d.Target) ? d.Target : Map(d.Target, map);
+                    Delegate nd = ReferenceEquals(cel, d.Target) ? d : Delegate.CreateDelegate(d.GetType(), cel, d.Method);
                     wynik = Delegate.Combine(wynik, nd);
                 }
                 return wynik;

@@ -317,4 +317,25 @@ namespace UnityEngine.UI
             value = r.width >= r.height ? (p.x - r.x) / r.width : (p.y - r.y) / r.height;
         }
     }
+
+    /// <summary>Stacks the active children from the top edge, each at full width and its own height.</summary>
+    public class VerticalLayoutGroup : UIBehaviour
+    {
+        public float spacing;
+
+        void LateUpdate()
+        {
+            float y = 0;
+            foreach (Transform t in transform)
+            {
+                RectTransform r = t as RectTransform;
+                if (r == null || !t.gameObject.activeSelf) continue;
+                float h = r.sizeDelta.y;
+                r.anchorMin = new Vector2(0, 1); r.anchorMax = Vector2.one; r.pivot = new Vector2(0.5f, 1);
+                r.sizeDelta = new Vector2(0, h);
+                r.anchoredPosition = new Vector2(0, -y);
+                y += h + spacing;
+            }
+        }
+    }
 }

@@ -326,6 +326,7 @@ public class GameSettingsObiect : MonoBehaviour
         Muzyka = WczytajGlosnosc(ST_MUSIC_VOLUME, Muzyka);
         Dzwieki = WczytajGlosnosc(ST_SOUND_VOLUME, Dzwieki);
         Efekty = WczytajGlosnosc(ST_AMBIENCE_VOLUME, Efekty);
+        UstawDziweki();
         BloodValue = WczytajGlosnosc(ST_BOOD_VALUE, blodvalue);
         BloodType = WczytajGlosnosc(ST_BOOD_TYPE, blodtype);
         BloodStrength = WczytajGlosnosc(ST_BOOD_STRENGTH, blodstrength);
