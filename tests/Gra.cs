@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Testy
 {
-    /// <summary>Wspolny start testow: definicje gry zarejestrowane raz, swiezy odtwarzacz, stale ziarno i wlasny folder danych.</summary>
+    /// <summary>Wspolny start testow: definicje gry zarejestrowane raz, swiezy odtwarzacz, stale ziarno i wlasny folder danych i dokumentow.</summary>
     public static class Gra
     {
         static readonly object zamek = new object();
@@ -20,7 +20,12 @@ namespace Testy
                     zarejestrowane = true;
                 }
             }
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "razenroth-testy-" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "razenroth-testy-" + Guid.NewGuid().ToString("N"));
+            Application.persistentDataPath = folder;
+            // Dokumenty uzytkownika (zapis gry, GameFilesPaths) na Linuksie to $HOME/Documents: tez w folderze testu
+            Directory.CreateDirectory(Path.Combine(folder, "Documents"));
+            Environment.SetEnvironmentVariable("HOME", folder);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
             UnityEngine.Random.InitState(1);
             Player.Load(scena);
         }

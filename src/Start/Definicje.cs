@@ -18,8 +18,9 @@ namespace Start
             Engine.RegisterScene("Credits", SceneStartowe.Credits);
             Engine.RegisterScene("Outro", SceneStartowe.Outro);
             Prefaby.Zarejestruj();
+            ScenaNowaGra.Zarejestruj();
             // sceny, ktore wypelniaja kolejne etapy
-            foreach (string scena in new[] { "NowaGra", "LevelLoader",
+            foreach (string scena in new[] {
                 "ScenaTestowa", "Podziemia", "Level_2", "Pustkowia", "Cmentarz", "TestSwiatel" })
             {
                 Engine.RegisterScene(scena, () => { });

@@ -522,6 +522,8 @@ public class AchievementsSystem : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		if(SaveGame==true)
+			SaveGameState();
 		//Obsluga steam. Logowanie itp.
 		if(SteamActive==false)
 			return;
