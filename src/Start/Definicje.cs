@@ -19,9 +19,11 @@ namespace Start
             Engine.RegisterScene("Outro", SceneStartowe.Outro);
             Prefaby.Zarejestruj();
             ScenaNowaGra.Zarejestruj();
+            ScenaPoziomu.Zarejestruj();
+            KonsolaGry.Zarejestruj();
             // sceny, ktore wypelniaja kolejne etapy
-            foreach (string scena in new[] {
-                "ScenaTestowa", "Podziemia", "Level_2", "Pustkowia", "Cmentarz", "TestSwiatel" })
+            foreach (string scena in new string[] {
+                })
             {
                 Engine.RegisterScene(scena, () => { });
             }

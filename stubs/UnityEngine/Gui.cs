@@ -263,22 +263,34 @@ namespace UnityEngine
                 else if (e is Slider) s.AppendLine("ui Slider " + F(((Slider)e).value) + " " + R(r));
                 else if (e is Scrollbar) s.AppendLine("ui Scrollbar " + F(((Scrollbar)e).value) + " " + R(r));
                 else if (e is Text && ((Text)e).enabled && !string.IsNullOrEmpty(((Text)e).text)) s.AppendLine("ui Text \"" + ((Text)e).text + "\" " + R(r));
-                else if (e is Image && ((Image)e).enabled)
+                else if (e is Image && ((Image)e).enabled && ((Image)e).color.a > 0)
                 {
+                    // a fully transparent image shows nothing; a tinted one says its colour
                     Image i = (Image)e;
-                    s.AppendLine("ui Image " + e.name + (i.sprite != null ? " sprite=" + i.sprite.name : "") + (i.fillAmount < 1 ? " fill=" + F(i.fillAmount) : "") + " " + R(r));
+                    s.AppendLine("ui Image " + e.name + (i.sprite != null ? " sprite=" + i.sprite.name : "") + (i.fillAmount < 1 ? " fill=" + F(i.fillAmount) : "")
+                        + (i.color != Color.white ? " color=" + i.color : "") + " " + R(r));
                 }
             }
+            // sprites in the main camera's view only (all of them without a camera), not fully transparent
+            Camera kamera = Camera.main;
             foreach (GameObject g in Engine.SceneObjects())
             {
                 if (!g.activeInHierarchy) continue;
                 SpriteRenderer sr = g.GetComponent<SpriteRenderer>();
-                if (sr != null && sr.enabled && sr.sprite != null)
+                if (sr != null && sr.enabled && sr.sprite != null && sr.color.a > 0 && InView(kamera, g.transform.position))
                     s.AppendLine("sprite " + g.name + " at " + g.transform.position + " " + sr.sprite.name);
                 TextMesh tm = g.GetComponent<TextMesh>();
                 if (tm != null && !string.IsNullOrEmpty(tm.text)) s.AppendLine("text \"" + tm.text + "\" at " + g.transform.position);
             }
             return s.ToString();
+        }
+
+        static bool InView(Camera kamera, Vector3 p)
+        {
+            if (kamera == null) return true;
+            Vector3 v = kamera.WorldToScreenPoint(p);
+            Rect r = kamera.pixelRect;
+            return v.x >= r.xMin && v.x <= r.xMax && v.y >= r.yMin && v.y <= r.yMax;
         }
 
         public static string Scene()

@@ -34,6 +34,9 @@ namespace UnityEngine
         public static void RegisterScene(string name, Action build) { scenes[name] = build; if (FirstScene == null) FirstScene = name; }
         public static void RegisterPrefab(string path, Func<GameObject> build) { prefabDefs[path] = build; prefabs.Remove(path); }
         public static bool HasScene(string name) { return scenes.ContainsKey(name); }
+        static readonly List<Action> everyScene = new List<Action>();
+        /// <summary>Objects that every scene holds (as a prefab placed in each scene), built after the scene's own definition.</summary>
+        public static void RegisterInEveryScene(Action build) { everyScene.Add(build); }
 
         /// <summary>Builds a prefab: an asset object outside the scene, that gets no messages until instantiated.</summary>
         public static GameObject BuildAsset(Func<GameObject> build)
@@ -289,7 +292,7 @@ namespace UnityEngine
             Application.loadedLevelName = name;
             Time.levelLoadTime = Time.time;
             building++;
-            try { scenes[name](); }
+            try { scenes[name](); foreach (Action a in everyScene) a(); }
             finally { building--; }
             foreach (GameObject g in Roots()) if (g.activeInHierarchy) Activated(g);
         }

@@ -169,6 +169,7 @@ public class GameConsolaRaport {
 
     public void DrukujRaport(string _Dysk)
     {
+        Directory.CreateDirectory(_Dysk + ":");
         DrukujRaportWag(_Dysk);
         XmlWriterSettings xmlsettings = new XmlWriterSettings();
         xmlsettings.Indent = true;
@@ -178,12 +179,12 @@ public class GameConsolaRaport {
         ww.WriteStartElement("RaportItemow");
 
         ww.WriteStartElement("Errory");
-        ww.WriteAttributeString("Ilosc bledow: ", Errors.Count.ToString());
+        ww.WriteAttributeString("Iloscbledow", Errors.Count.ToString());
         for (int i = 0; i < Errors.Count;i++ )
         {
             var er = Errors[i];
             ww.WriteStartElement("Error");
-            ww.WriteAttributeString("Kod bledu:  ", er.Error);
+            ww.WriteAttributeString("Kodbledu", er.Error);
             ww.WriteEndElement();
         }
         ww.WriteEndElement();
@@ -195,16 +196,16 @@ public class GameConsolaRaport {
             GameConsolaRaportCue cue = pod.Value;
 
             ww.WriteStartElement(_stat.ToString());
-            ww.WriteAttributeString("Ilosc itemow ", cue.Itemy.Count.ToString());
-            ww.WriteAttributeString("Wartosc ", cue.Wartosc.ToString());
+            ww.WriteAttributeString("Iloscitemow", cue.Itemy.Count.ToString());
+            ww.WriteAttributeString("Wartosc", cue.Wartosc.ToString());
 
             foreach (KeyValuePair<EItemGroup, Dictionary<EItemRarity, List<GameItem>>> g in Dziennik)
             {
                 EItemGroup grupa = g.Key;
                 cue.FiltrujGrupy(grupa);
                 ww.WriteStartElement(grupa.ToString());
-                ww.WriteAttributeString("itemy: ", cue.FilterItems.Count.ToString());
-                ww.WriteAttributeString("Wartosc ", cue.FilterWartosc.ToString());
+                ww.WriteAttributeString("itemy", cue.FilterItems.Count.ToString());
+                ww.WriteAttributeString("Wartosc", cue.FilterWartosc.ToString());
 
                 string str = string.Empty;
 
@@ -279,9 +280,9 @@ public class GameConsolaRaport {
 
                     ww.WriteStartElement("Item");
 
-                    ww.WriteAttributeString("Grupa ", group.Key.ToString());
-                    ww.WriteAttributeString("Klucz ", itab.Klucz);
-                    ww.WriteAttributeString("WAGA! ", itab.Waga.ToString());
+                    ww.WriteAttributeString("Grupa", group.Key.ToString());
+                    ww.WriteAttributeString("Klucz", itab.Klucz);
+                    ww.WriteAttributeString("WAGA", itab.Waga.ToString());
 
                     if (tt != null)
                     {
@@ -292,7 +293,7 @@ public class GameConsolaRaport {
                             str += tooltipstat[r].GetInfoSmall() + " | ";
                         }
                         ww.WriteStartElement("Statystyki");
-                        ww.WriteAttributeString("Rarity: ", ite.Key.ToString());
+                        ww.WriteAttributeString("Rarity", ite.Key.ToString());
                         ww.WriteString(str);
                         ww.WriteEndElement();
                     }
@@ -357,9 +358,9 @@ public class GameConsolaRaport {
 
                     ww.WriteStartElement("Item");
 
-                    ww.WriteAttributeString("Grupa ", group.Key.ToString());
-                    ww.WriteAttributeString("Klucz ", itab.Klucz);
-                    ww.WriteAttributeString("WAGA! ", itab.Waga.ToString());
+                    ww.WriteAttributeString("Grupa", group.Key.ToString());
+                    ww.WriteAttributeString("Klucz", itab.Klucz);
+                    ww.WriteAttributeString("WAGA", itab.Waga.ToString());
 
                     if (tt != null)
                     {
@@ -370,7 +371,7 @@ public class GameConsolaRaport {
                             str += tooltipstat[r].GetInfoSmall() + " | ";
                         }
                         ww.WriteStartElement("Statystyki");
-                        ww.WriteAttributeString("Rarity: ", ite.Key.ToString());
+                        ww.WriteAttributeString("Rarity", ite.Key.ToString());
                         ww.WriteString(str);
                         ww.WriteEndElement();
                     }
