@@ -126,6 +126,8 @@ public class ItemsContainer : MonoBehaviour
             }
         }
 
+        if (listaZLosowaniem.Count == 0)
+            return null;
         int losoweINT = LosujWage(ref listaZLosowaniem);
 
         zwrotItem = listaZLosowaniem[losoweINT];
@@ -187,6 +189,8 @@ public class ItemsContainer : MonoBehaviour
             }
         }
 
+        if (listaZLosowaniem.Count == 0)
+            return null;
         int losoweINT = LosujWage(ref listaZLosowaniem);
 
         zwrotItem = listaZLosowaniem[losoweINT];
@@ -225,7 +229,7 @@ public class ItemsContainer : MonoBehaviour
         {
             WagaMax += _Lista[i].Waga;
             
-            if (WagaMax >= WagaWylosowana)
+            if (WagaMax > WagaWylosowana)
             {
                 index = i;
                 break;

@@ -21,6 +21,9 @@ namespace Start
             ScenaNowaGra.Zarejestruj();
             ScenaPoziomu.Zarejestruj();
             KonsolaGry.Zarejestruj();
+            BossowiePoziomu.Zarejestruj();
+            PrzedmiotyPoziomu.Zarejestruj();
+            PotworyPoziomu.Zarejestruj();
             // sceny, ktore wypelniaja kolejne etapy
             foreach (string scena in new string[] {
                 })

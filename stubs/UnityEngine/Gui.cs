@@ -257,7 +257,9 @@ namespace UnityEngine
             foreach (Component e in UiElements())
             {
                 Rect r = ((RectTransform)e.transform).ScreenRect();
-                if (e is Graphic && e.GetComponentInParent<Selectable>() != null) continue;
+                // a control's own image and its label are printed with the control
+                Selectable sel = e.GetComponentInParent<Selectable>();
+                if (e is Graphic && sel != null && (e.gameObject == sel.gameObject || sel.GetComponentInChildren<Text>() == (object)e)) continue;
                 if (e is Button) s.AppendLine("ui Button \"" + Label(e) + "\" " + R(r) + (((Button)e).interactable ? "" : " (disabled)"));
                 else if (e is Toggle) s.AppendLine("ui Toggle \"" + Label(e) + "\" " + (((Toggle)e).isOn ? "on " : "off ") + R(r));
                 else if (e is Slider) s.AppendLine("ui Slider " + F(((Slider)e).value) + " " + R(r));

@@ -149,16 +149,6 @@ namespace UnityEngine.EventSystems
             return l;
         }
 
-        static T Handler<T>(GameObject g) where T : class
-        {
-            for (Transform t = g.transform; t != null; t = t.parent)
-            {
-                T h = t.GetComponents<Component>().OfType<T>().FirstOrDefault(c => !(c is Behaviour) || ((Behaviour)(object)c).enabled);
-                if (h != null) return h;
-            }
-            return null;
-        }
-
         /// <summary>Each frame, before Update: pointer enter/exit and the click of the command queue.</summary>
         internal static void Process()
         {
@@ -174,10 +164,14 @@ namespace UnityEngine.EventSystems
             GameObject top = Hits(p).Select(g => g.gameObject).FirstOrDefault();
             if (top == null) return;
             data = new PointerEventData(null) { position = p, pointerPress = top };
-            Component target = Handler<IPointerClickHandler>(top) as Component;
-            Selectable s = Handler<Selectable>(top);
-            if (s != null && (target == null || target.transform.IsChildOf(s.transform))) { if (s.IsInteractable()) s.Press(p); }
-            else if (target != null) ((IPointerClickHandler)target).OnPointerClick(data);
+            // the nearest control or click handler up from the hit element takes the click, as in Unity
+            for (Transform t = top.transform; t != null; t = t.parent)
+            {
+                Selectable s = t.GetComponents<Selectable>().FirstOrDefault(c => c.enabled);
+                if (s != null) { if (s.IsInteractable()) s.Press(p); return; }
+                IPointerClickHandler h = t.GetComponents<Component>().OfType<IPointerClickHandler>().FirstOrDefault(c => !(c is Behaviour) || ((Behaviour)(object)c).enabled);
+                if (h != null) { h.OnPointerClick(data); return; }
+            }
         }
     }
 }

@@ -444,7 +444,7 @@ public class Monster : MonoBehaviour
         for (int i = 0; i < SkilePostawowe.Length; i++)
         {
             SumaWag += SkilePostawowe[i].Waga;
-            if (SumaWag >= LosWagi)
+            if (SumaWag > LosWagi)
             {
                 Zwroc = i;
                 break;
@@ -468,7 +468,7 @@ public class Monster : MonoBehaviour
         for (int i = 0; i < SkileAlternatywne.Length; i++)
         {
             SumaWag += SkileAlternatywne[i].Waga;
-            if (SumaWag >= LosWagi)
+            if (SumaWag > LosWagi)
             {
                 Zwroc = i;
                 break;
@@ -492,7 +492,7 @@ public class Monster : MonoBehaviour
         for (int i = 0; i < ChodzacySkile.Length; i++)
         {
             SumaWag += ChodzacySkile[i].Waga;
-            if (SumaWag >= LosWagi)
+            if (SumaWag > LosWagi)
             {
                 Zwroc = i;
                 break;
@@ -1691,7 +1691,7 @@ public class Monster : MonoBehaviour
 
         float _DmgRedukcja = _Dmg - GameHelper.WartoscProcentowaZLiczby(_Dmg, Kontroler.Statystyki.RedukcjaObrazen.FixedWartosc);
         float _Dmgpancerz = _DmgRedukcja - Kontroler.Statystyki.Pancerz.FixedWartosc;
-        if(_Dmgpancerz < 0)
+        if(_Dmgpancerz < 1)
         {
             _Dmgpancerz = 1;
         }
@@ -1702,7 +1702,7 @@ public class Monster : MonoBehaviour
     // dostałem obrażenia
     public void OnApplyDamage(Event_ApplyDmg _Dmg)
     {
-        if (Zainicjalizowany == false)
+        if (Zainicjalizowany == false || IsAlive == false)
         {
             return;
         }
@@ -1782,6 +1782,7 @@ public class Monster : MonoBehaviour
         else
         {
             GameEvents.Broadcast<GameObject>("Event_OnEnemyDead", gameObject);
+            TalentsMenager.Instance.DodajXP();
             GameSounds.PlaySound(DzwiekiGiniecia,Pozycja.position);
             if (KrewGiniecia != null && KrewGiniecia.Length > 0)
             {
@@ -1848,7 +1849,7 @@ public class Monster : MonoBehaviour
         for (int i = 0; i < lista.Count; i++)
         {
             SumaWag += lista[i].Waga;
-            if (SumaWag >= LosWagi)
+            if (SumaWag > LosWagi)
             {
                 Zwroc = i;
                 break;

@@ -38,7 +38,7 @@ namespace Itemy
             Licznik = 0;
             BuffActive = false;
             Buff.Obiekt = null;
-            _Value.Value += DodatkoweObrazeniaProcent;
+            _Value.Value += GameHelper.WartoscProcentowaZLiczby(_Value.Value, DodatkoweObrazeniaProcent);
         }
 
         public void Event_OnBoltHitMissEnemy(GameObject _Value)

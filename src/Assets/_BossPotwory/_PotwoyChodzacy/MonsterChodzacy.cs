@@ -239,7 +239,7 @@ public class MonsterChodzacy : MonoBehaviour {
 		range = 0;
 		for (int i = 0; i < SkilePostawowe.Length; i++) {
 			range += SkilePostawowe[i].Waga;
-			if(range >= rzut)
+			if(range > rzut)
 			{
 				index = i;
 				break;
@@ -260,7 +260,7 @@ public class MonsterChodzacy : MonoBehaviour {
 		range = 0;
 		for (int i = 0; i < SkileNaOdlegosc.Length; i++) {
 			range += SkileNaOdlegosc[i].Waga;
-			if(range >= rzut)
+			if(range > rzut)
 			{
 				index = i;
 				break;
@@ -885,7 +885,7 @@ public class MonsterChodzacy : MonoBehaviour {
 		float procent = _Dmg - GameHelper.WartoscProcentowaZLiczby(_Dmg,Kontroler.Statystyki.RedukcjaObrazen.FixedWartosc);
 		float pancerz = procent - Kontroler.Statystyki.Pancerz.FixedWartosc;
 		
-		if (pancerz < 0)
+		if (pancerz < 1)
 			pancerz = 1;
 		
 		
@@ -898,7 +898,7 @@ public class MonsterChodzacy : MonoBehaviour {
 	/// <param name="_Dmg">_ dmg.</param>
 	public void OnApplyDamage(Event_ApplyDmg _Dmg)
 	{
-		if (Zainicjalizowany == false)
+		if (Zainicjalizowany == false || IsAlive == false)
 			return;
 		
 		
@@ -978,6 +978,7 @@ public class MonsterChodzacy : MonoBehaviour {
 		else {
 
 			GameEvents.Broadcast<GameObject>("Event_OnEnemyDead", this.gameObject);
+			TalentsMenager.Instance.DodajXP();
 
 			/// sound
 			GameSounds.PlaySound(DzwiekiGiniecia, Pozycja.position);

@@ -58,7 +58,7 @@ public class MapElementsCaontainer : MonoBehaviour {
             for (int i = 0; i < Elementy.Count; i++)
             {
                 max += Elementy[i].Waga;
-                if(max >= rnd)
+                if(max > rnd)
                 {
                     losowany = i;
                     break;
@@ -119,7 +119,7 @@ public class MapElementsCaontainer : MonoBehaviour {
             for (int i = 0; i < _Lista.Count; i++)
             {
                 max += _Lista[i].Waga;
-                if (max >= rnd)
+                if (max > rnd)
                 {
                     losowany = i;
                     break;

@@ -54,6 +54,8 @@ namespace Enemies
 		
 		void OnPrepareDestroy()
 		{
+			GameGlobal.Licznik_BossElementBufujacy--;
+
 			if (Kontroler == null)
 			{
 				return;
@@ -68,8 +70,6 @@ namespace Enemies
 			{
 				Kontroler.RemoveDebuff(gameObject, Debufy[a]);
 			}
-			
-			GameGlobal.Licznik_BossElementBufujacy--;
 		}
 		
 		
