@@ -24,12 +24,6 @@ namespace Start
             BossowiePoziomu.Zarejestruj();
             PrzedmiotyPoziomu.Zarejestruj();
             PotworyPoziomu.Zarejestruj();
-            // sceny, ktore wypelniaja kolejne etapy
-            foreach (string scena in new string[] {
-                })
-            {
-                Engine.RegisterScene(scena, () => { });
-            }
         }
 
         /// <summary>Obiekt z komponentami, pod rodzicem (jak w hierarchii sceny).</summary>

@@ -72,7 +72,6 @@ namespace UnityEngine
         internal bool activeSelfField = true;
         internal bool dontDestroy;
         internal bool asset;
-        internal bool awakeDone;
         public string tag = "Untagged";
         public int layer;
         public Transform transform { get; private set; }
