@@ -62,9 +62,7 @@ namespace Start
 
         static MapElement Element(string klucz, string prefab, EElementType typ, string tagi = "", int waga = 1)
         {
-            MapElement element = PrefabyPoziomu.ElementMapy(klucz, prefab, typ, waga);
-            element.Tagi = tagi;
-            return element;
+            return PrefabyPoziomu.ElementMapy(klucz, prefab, typ, waga, tagi);
         }
 
         // ---------------------------------------------------------------- prefaby miejsc

@@ -102,7 +102,7 @@ namespace Start
 
         static MapElement Element(string prefab, EElementType typ, string tagi)
         {
-            return new MapElement { KLucz = prefab.Substring(prefab.IndexOf('/') + 1).ToLower(), Obiekt = Prefab(prefab), Typ = typ, Waga = 10, Tagi = tagi };
+            return PrefabyPoziomu.ElementMapy(prefab.Substring(prefab.IndexOf('/') + 1).ToLower(), prefab, typ, 10, tagi);
         }
 
         /// <summary>

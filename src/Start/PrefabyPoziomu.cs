@@ -263,9 +263,9 @@ namespace Start
             return lista;
         }
 
-        public static MapElement ElementMapy(string klucz, string prefab, EElementType typ, int waga)
+        public static MapElement ElementMapy(string klucz, string prefab, EElementType typ, int waga, string tagi = "")
         {
-            return new MapElement { KLucz = klucz, Obiekt = Resources.Load<GameObject>(prefab), Typ = typ, Waga = waga };
+            return new MapElement { KLucz = klucz, Obiekt = Resources.Load<GameObject>(prefab), Typ = typ, Waga = waga, Tagi = tagi };
         }
 
         /// <summary>Element z kwadratowym koliderem (bok w jednostkach), ktory zaslania przejscie i graf A*.</summary>

@@ -50,12 +50,7 @@ namespace Start
 
         static void Element(EElementGroup grupa, string prefab, EElementType typ, int waga, string tagi, Func<LevelGeneratorElementsInfo> limity = null)
         {
-            PrefabyPoziomu.DodajElement(grupa, () =>
-            {
-                MapElement e = PrefabyPoziomu.ElementMapy(prefab.Substring(prefab.IndexOf('/') + 1).ToLower(), prefab, typ, waga);
-                e.Tagi = tagi;
-                return e;
-            }, limity);
+            PrefabyPoziomu.DodajElement(grupa, () => PrefabyPoziomu.ElementMapy(prefab.Substring(prefab.IndexOf('/') + 1).ToLower(), prefab, typ, waga, tagi), limity);
         }
 
         /// <summary>Limity grupy: szansa na losowanie, najwyzej jeden na pokoj (dwa dla drobnych), razem na poziom.</summary>
