@@ -61,7 +61,7 @@ namespace Testy
             Poziom();
             foreach (GameObject stary in GameObject.FindGameObjectsWithTag("Boss"))
             {
-                ObjectPoolManager.DestroyPooled(stary, EPoolOptions.DontUsePool);
+                Object.Destroy(stary);
             }
             GameObject boss = Object.Instantiate(Resources.Load<GameObject>("Bossowie/" + prefab), Srodek(PokojWalki), Quaternion.identity);
             Player.Frames(30);
@@ -279,6 +279,19 @@ namespace Testy
             Assert.Contains("KamiennyGolem_Zwloki", ekran);
             Assert.Contains("Krew_", ekran);
             Assert.Equal((Vector2)Srodek(PokojWalki), (Vector2)Object.FindObjectOfType<PortalBossa>().transform.position);
+
+            // waluta bossa (1 + poziom 1) i loot bossa; gracz zbiera walute, a pasek walut ja pokazuje
+            ItemLezacy[] lezace = Object.FindObjectsOfType<ItemLezacy>();
+            ItemLezacy[] waluta = lezace.Where(l => l.Item.Klucz == "Boss_Waluta_1_n").ToArray();
+            Assert.Equal(2, waluta.Length);
+            Assert.True(lezace.Length > waluta.Length);
+            foreach (ItemLezacy l in waluta)
+            {
+                Stan(l.transform.position);
+                Player.Frames(2);
+            }
+            Assert.Equal(2, PlayerProfile.Instance.StatystykiGracza.IloscWalutyBosa);
+            Assert.Equal("2", GameObject.Find("BossWaluta").GetComponent<UnityEngine.UI.Text>().text);
         }
 
         [Fact]
@@ -314,11 +327,12 @@ namespace Testy
         [Fact]
         public void RazenrothPokonanyNaKoszmarzeDajeAchievementyAPortalProwadziDoOutro()
         {
-            GameSettings.PoziomDoWczytania = ERodzajPoziomu.Poziom_5;
             GameSettings.PoziomTrudnosci = EPoziomTrudnosci.Koszmar;
             try
             {
+                // scena Cmentarz sama jest poziomem 5
                 Poziom("Cmentarz");
+                Assert.Equal(ERodzajPoziomu.Poziom_5, GameSettings.AktualnyPoziom);
                 Assert.NotNull(GameObject.Find("BossRazenroth"));
                 GameObject.Find("BossFinalRazenroth").BroadcastMessage("OnApplyDamage", Cios(99999));
                 Player.Frames(2);

@@ -59,6 +59,12 @@ namespace Testy
                 Assert.Contains(tresc, Gra.Ekran());
             }
 
+            // zakladka elementow liczy elementy grupy postawione przez generator
+            Player.Execute("click \"Elementy\"");
+            int kamienie = GameObject.Find("Elementy_KamieniePokoju").transform.childCount;
+            Assert.True(kamienie > 0);
+            Assert.Matches("KamieniePokoju \\(\\d+\\) \\[ " + kamienie + " \\]", Gra.Ekran());
+
             Player.Execute("key C");
             Assert.DoesNotContain("gui ", Gra.Ekran());
         }

@@ -75,7 +75,14 @@ namespace Testy
             Assert.Equal(0.4f, muzyka.volume, 3);
             Assert.Equal("40%", dzwieki.MusicSliderText.text);
 
+            // glosnosci obowiazuja po zmianie sceny i od startu gry, zanim ktos otworzy opcje
+            Application.LoadLevel("Credits");
+            Player.Frames(2);
+            Assert.Equal(70, GameSounds.Volume);
+            Assert.Equal(10, GameAmbience.Volume);
             Uruchom("Menu");
+            Player.Frames(1);
+            Assert.Equal(0.4f, GameMusic.Instance.GetComponentInChildren<AudioSource>().volume, 3);
             Opcje("Dźwięk");
             dzwieki = Object.FindObjectOfType<MenuTabSoundsGUI>();
             Assert.Equal(40, dzwieki.MusicSlider.value);

@@ -174,14 +174,20 @@ namespace Testy
             przed = Odleglosc(truposz);
             Assert.True(Czekaj(() => Staty.IloscZycia < poOgarze, 60 * 6));
             Assert.True(Odleglosc(truposz) < przed);
-            // gracz trzyma sie z dala: truposz co kilka sekund rzuca kamieniem
-            bool kamien = false;
-            for (int i = 0; i < 60 * 15 && !kamien; i += 10)
+            // gracz trzyma sie z dala: truposz co kilka sekund rzuca kamieniem, ktory leci w gracza i go rani
+            MonsterBolt kamien = null;
+            for (int i = 0; i < 60 * 15 && kamien == null; i += 10)
             {
                 Uciekaj(truposz);
-                kamien = Object.FindObjectOfType<MonsterElementZucany>() != null;
+                kamien = Object.FindObjectsOfType<MonsterBolt>().FirstOrDefault(b => b.name == "KamienLecacy(Clone)");
             }
-            Assert.True(kamien);
+            Assert.NotNull(kamien);
+            float doGracza = Odleglosc(kamien.gameObject);
+            int zycie = Staty.IloscZycia;
+            Player.Frames(5);
+            Assert.True(Odleglosc(kamien.gameObject) < doGracza);
+            Assert.True(Czekaj(() => kamien == null, 120));
+            Assert.True(Staty.IloscZycia < zycie);
         }
 
         /// <summary>Gracz odchodzi klawiszem (10 klatek) w wolna strone najdalej od goniacego, gdy ten jest blizej niz 3.</summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Enemies;
+using Itemy;
 using Pathfinding;
 using Specjalne;
 using UnityEngine;
@@ -246,6 +247,12 @@ namespace Start
             Transform celownik = Definicje.Obiekt("Celownik", boss.transform).transform;
             celownik.localPosition = new Vector3(promien + 0.5f, 0, 0);
             T skrypt = boss.AddComponent<T>();
+            if (typeof(T) != typeof(BossRazenroth))
+            {
+                // waluta bossa i loot bossa; cien Razenrotha nie zostawia ani jednego, ani drugiego
+                boss.AddComponent<SpawnBossWalutaOnDestroy>();
+                boss.AddComponent<SpawnItemMenager>().TypLotu = ELootTYpe.BossPodstawowy;
+            }
 
             EnemyDefaultStats staty = new EnemyDefaultStats();
             staty.Zycie = new Vector3(zycie, 0, 20000);

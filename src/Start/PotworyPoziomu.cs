@@ -42,6 +42,7 @@ namespace Start
             Atak("Ogien", () => Pole("Ogien", 1, 3, 0.5f, 3, "Poparzenie", EStatystykaGraczaTyp.ObrazeniaKrytyczne, -25));
             Atak("Wybuch", Wybuch);
             Atak("Kamien", Kamien);
+            Atak("KamienLecacy", () => Pocisk("KamienLecacy", 7, 9, false, "Spowolnienie"));
             Atak("Uderzenie", () => Efekt("Uderzenie", 0.3f));
             Debuf("Spowolnienie", EStatystykaGraczaTyp.Szybkosc, -1, 3);
             Debuf("Oslabienie", EStatystykaGraczaTyp.DystansPociskMaly, -2, 4);
@@ -298,7 +299,7 @@ namespace Start
             m.OdstepAtakuOdleglosciowego = new Vector2(3, 6);
             Wyglad("Truposz", out m.DzwiekiGiniecia, out m.DzwiekiAtaku, out m.DzwiekiiDostania, out m.KrewDostania, out m.KrewGiniecia, out m.Zwloki);
             m.SkilePostawowe = new[] { Cios(9) };
-            m.SkileNaOdlegosc = new[] { SkilPotwora("Kamien", EPotworTypAtaku.ElementZucany, ERodzajAtakuPotwora.Pojedynczy, EPotworSkilUse.UzyjNaCelowniku, 10, 10) };
+            m.SkileNaOdlegosc = new[] { SkilPotwora("KamienLecacy", EPotworTypAtaku.PociskZwykly, ERodzajAtakuPotwora.Pojedynczy, EPotworSkilUse.UzyjNaCelowniku, 10, 10) };
             m.DystansSkilaOdleglosciowego = 8;
             return m.gameObject;
         }
@@ -316,6 +317,7 @@ namespace Start
                 SkilPotwora("Wybuch", EPotworTypAtaku.BombaZwykla, ERodzajAtakuPotwora.Pojedynczy, EPotworSkilUse.UzyjNaGraczu, 15, 5),
             };
             m.GetComponent<SpawnItemMenager>().TypLotu = ELootTYpe.MiniBosowie;
+            m.gameObject.AddComponent<SpawnBossWalutaOnDestroy>().WalutaMiniBosa = true;
             return m.gameObject;
         }
 

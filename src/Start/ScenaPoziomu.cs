@@ -15,6 +15,7 @@ namespace Start
         public class UstawieniaPoziomu
         {
             public string Scena;
+            public ERodzajPoziomu Poziom;
             public string Nazwa;
             public bool Podziemia;
             public Vector2 PokojeNormalne;
@@ -24,11 +25,11 @@ namespace Start
 
         public static readonly UstawieniaPoziomu[] Poziomy =
         {
-            new UstawieniaPoziomu { Scena = "ScenaTestowa", Nazwa = "Las", PokojeNormalne = new Vector2(3, 4), Ciemny = (40, 70, 40), Jasny = (120, 170, 100) },
-            new UstawieniaPoziomu { Scena = "Podziemia", Nazwa = "Podziemia", Podziemia = true, PokojeNormalne = new Vector2(3, 4), Ciemny = (50, 45, 45), Jasny = (140, 130, 120) },
-            new UstawieniaPoziomu { Scena = "Level_2", Nazwa = "Bagna", PokojeNormalne = new Vector2(4, 5), Ciemny = (40, 60, 50), Jasny = (110, 140, 110) },
-            new UstawieniaPoziomu { Scena = "Pustkowia", Nazwa = "Pustkowia", PokojeNormalne = new Vector2(4, 5), Ciemny = (90, 70, 40), Jasny = (200, 170, 120) },
-            new UstawieniaPoziomu { Scena = "Cmentarz", Nazwa = "Cmentarz", PokojeNormalne = new Vector2(4, 5), Ciemny = (40, 40, 60), Jasny = (120, 120, 150) },
+            new UstawieniaPoziomu { Scena = "ScenaTestowa", Poziom = ERodzajPoziomu.Poziom_1, Nazwa = "Las", PokojeNormalne = new Vector2(3, 4), Ciemny = (40, 70, 40), Jasny = (120, 170, 100) },
+            new UstawieniaPoziomu { Scena = "Podziemia", Poziom = ERodzajPoziomu.Poziom_2, Nazwa = "Podziemia", Podziemia = true, PokojeNormalne = new Vector2(3, 4), Ciemny = (50, 45, 45), Jasny = (140, 130, 120) },
+            new UstawieniaPoziomu { Scena = "Level_2", Poziom = ERodzajPoziomu.Poziom_3, Nazwa = "Bagna", PokojeNormalne = new Vector2(4, 5), Ciemny = (40, 60, 50), Jasny = (110, 140, 110) },
+            new UstawieniaPoziomu { Scena = "Pustkowia", Poziom = ERodzajPoziomu.Poziom_4, Nazwa = "Pustkowia", PokojeNormalne = new Vector2(4, 5), Ciemny = (90, 70, 40), Jasny = (200, 170, 120) },
+            new UstawieniaPoziomu { Scena = "Cmentarz", Poziom = ERodzajPoziomu.Poziom_5, Nazwa = "Cmentarz", PokojeNormalne = new Vector2(4, 5), Ciemny = (40, 40, 60), Jasny = (120, 120, 150) },
         };
 
         public static void Zarejestruj()
@@ -44,6 +45,7 @@ namespace Start
         public static void Poziom(UstawieniaPoziomu poziom)
         {
             GameSettings.RodzajSceny = ERodzajSceny.Poziom;
+            GameSettings.PoziomDoWczytania = poziom.Poziom; // scena jest tym poziomem (i AktualnyPoziom, chyba ze konsola go zablokowala)
 
             GameObject kamera = SceneStartowe.Kamera();
             kamera.transform.position = new Vector3(0, 0, -10);

@@ -340,11 +340,11 @@ namespace UnityEngine
         public static float DeltaAngle(float a, float b) { float d = Repeat(b - a, 360); return d > 180 ? d - 360 : d; }
     }
 
-    /// <summary>One seeded generator for the whole game: the same seed and input give the same game.</summary>
+    /// <summary>One seeded generator for the whole game: the same seed and input give the same game. Seeded from the clock at each launch, as Unity does.</summary>
     public static class Random
     {
-        static System.Random gen = new System.Random(0);
-        static int ziarno;
+        static int ziarno = Environment.TickCount;
+        static System.Random gen = new System.Random(ziarno);
         public static int seed { get { return ziarno; } set { InitState(value); } }
         public static void InitState(int s) { ziarno = s; gen = new System.Random(s); }
         public static float value { get { return (float)gen.NextDouble(); } }

@@ -132,6 +132,7 @@ public class GameAmbience : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
 	{
+		volume = PlayerPrefs.GetInt (GameSettingsObiect.ST_AMBIENCE_VOLUME, volume);
 		LoadAmbiencePrfab();
 	}
 }

@@ -1179,10 +1179,11 @@ public class LevelGenerator : MonoBehaviour
     }
 
     /// <summary>
-    /// Dolicza postawiony element do statystyki jego grupy (a elementy specjalne - ich typu)
+    /// Dolicza postawiony element do jego kontenera i do statystyki jego grupy (a elementy specjalne - ich typu)
     /// </summary>
     private void Policz(MapElement _Element)
     {
+        _Element.Kontener.Count++;
         switch (_Element.Grupa)
         {
             case EElementGroup.Zabijacze: Statystyka.Zabijacze++; return;

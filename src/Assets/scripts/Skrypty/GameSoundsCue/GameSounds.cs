@@ -172,6 +172,7 @@ public class GameSounds : MonoBehaviour
     //---------------------------------
 	void Awake() 
     {
+        volume = PlayerPrefs.GetInt(GameSettingsObiect.ST_SOUND_VOLUME, volume);
         LoadSoundPrfab();
 
         if (DelaySounds == null)

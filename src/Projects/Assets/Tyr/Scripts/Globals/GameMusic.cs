@@ -121,6 +121,7 @@ public class GameMusic : MonoBehaviour {
 
     void Awake()
     {
+        volume = PlayerPrefs.GetInt(GameSettingsObiect.ST_MUSIC_VOLUME, volume);
         LoadMusicPrfab();
         DontDestroyOnLoad(this.gameObject);
     }
