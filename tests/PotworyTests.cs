@@ -379,6 +379,11 @@ namespace Testy
             GameObject zwykly = Postaw("Potwory/Strzelec", new Vector3(0, 3, 0));
             Player.Frames(1);
             Assert.Null(zwykly.GetComponentInChildren<MonsterHpbar>(true));
+
+            // zabity herszt zostawia walute mini-bosa (1 + 1 na poziomie 1)
+            herszt.SendMessage("OnApplyDamage", new Event_ApplyDmg(10000, EDamageTYpe.Bezposrednie, EZadajacyObrazenia.Gracz));
+            Player.Frames(2);
+            Assert.Equal(2, Object.FindObjectsOfType<ItemLezacy>().Count(l => l.Item.Klucz == "Boss_Waluta_1_n"));
         }
 
         [Fact]

@@ -293,7 +293,7 @@ namespace Testy
             Staty.IloscZlota = 25;
             Staty.IloscKluczy = 3;
             Staty.IloscWalutyBosa = 7;
-            TalentsMenager.Instance.XP = 400;
+            TalentsMenager.Instance.XP = 100;
             GameObject buf = new GameObject("Buf");
             LevelNewGUIControler.Instance.DodajBuff(global::Start.Definicje.Sprite("Bufy/Szal"), buf, 0, false, null);
             Gracz.DodajItem(global::Start.PrefabyPoziomu.Item("Pierscien", EItemType.Pasywne, ERodzajItemu.Pasywny, Engine.BuildAsset(() => new GameObject("Pierscien")), 0, 0), false, true);
@@ -303,7 +303,7 @@ namespace Testy
             Assert.Contains("ui Slider 40 (20, 92", ekran);
             Assert.Contains("ui Text \"40/100\"", ekran);
             Assert.Contains("ui Text \"30/200\"", ekran);
-            Assert.Contains("ui Slider 400 (20, 44", ekran);
+            Assert.Contains("ui Slider 100 (20, 44", ekran);
             Assert.Contains("ui Image DuzyPocisk sprite=Pocisk_Duzy_Startowy_1_n color=RGBA(1.00, 0.00, 0.00, 1.00)", ekran);
             Assert.Contains("ui Slider 20 (366, 50", ekran);
             Assert.Contains("ui Text \"3\" (42, 675", ekran);

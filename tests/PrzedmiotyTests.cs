@@ -266,7 +266,7 @@ namespace Testy
             Assert.Contains("ui Slider 16 (20, 44", Gra.Ekran());
 
             // nowy poziom: punkt talentu i statystyki, napis, swiecacy przycisk talentow
-            talenty.XP = 990;
+            talenty.XP = talenty.ExpNaPoziom - 10;
             Potwor(Obok(2.5f)).OnApplyDamage(new Event_ApplyDmg(1000, EDamageTYpe.Bezposrednie, EZadajacyObrazenia.Gracz));
             Player.Frames(30);
             Assert.Equal((1, 1, 1, 6), (talenty.Poziom, talenty.PunktyTalentow, talenty.PunktyStatystyk, talenty.XP));

@@ -1,5 +1,7 @@
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Itemy;
+using Questy;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +25,45 @@ namespace Testy
             Event_PlayerTakeDamage dmg = new Event_PlayerTakeDamage(null, obrazenia, EDamageTYpe.Bezposrednie, EZadajacyObrazenia.Potwor);
             GameEvents.Broadcast<Event_PlayerTakeDamage>("Event_OnPlayerTakeDamage", dmg);
             return dmg.Obrazenia;
+        }
+
+        static void Zabij(Component c)
+        {
+            c.BroadcastMessage("OnApplyDamage", new Event_ApplyDmg(100000, EDamageTYpe.Bezposrednie, EZadajacyObrazenia.Gracz));
+        }
+
+        [Fact]
+        public void PotworyPierwszegoPoziomuQuestLowcyIBossDajaZNowejGryAwansIPunktTalentuWOknieT()
+        {
+            Gra.Zaladuj("NowaGra");
+            Player.Frames(30);
+            Player.Execute("click \"Graj\"");
+            for (int i = 0; i < 300 && Application.loadedLevelName != "ScenaTestowa"; i++) Player.Frames(1);
+            GameSettings.DisablePause();
+            Player.Frames(30);
+            Assert.Equal((0, 0), (TalentsMenager.Instance.Poziom, TalentsMenager.Instance.XP));
+
+            foreach (Component potwor in Object.FindObjectsOfType<Monster>().Cast<Component>().Concat(Object.FindObjectsOfType<MonsterChodzacy>()).ToList()) Zabij(potwor);
+            // quest lowcy: gracz odchodzi, zabija trzy oznaczone potwory i wraca po nagrode
+            foreach (QuestSimpleController q in Object.FindObjectsOfType<QuestSimpleController>()) Object.Destroy(q.gameObject);
+            Player.Frames(1);
+            GameObject lowca = ObjectPoolManager.CreatePooled(Resources.Load<GameObject>("Questy/Lowca"), PotworyTests.Miejsce(new Vector3(0, 0.5f, 0)), Quaternion.identity, EPoolOptions.DontUsePool);
+            Transform bohater = PlayerControler.Instance.transform;
+            Player.Frames(5);
+            bohater.position = PotworyTests.Miejsce(new Vector3(2.5f, 0, 0));
+            Player.Frames(3);
+            foreach (Specjalne.ObiektMarker cel in Object.FindObjectsOfType<Specjalne.ObiektMarker>()) Zabij(cel.transform.parent);
+            Player.Frames(2);
+            bohater.position = new Vector3(lowca.transform.position.x, lowca.transform.position.y - 0.5f, bohater.position.z);
+            Player.Frames(3);
+            Assert.Contains("text \"Złoto +60\"", Gra.Ekran());
+            Zabij(GameObject.FindWithTag("Boss").transform);
+            Player.Frames(5);
+
+            Assert.Equal(1, TalentsMenager.Instance.Poziom);
+            Player.Execute("key T");
+            Player.Frames(1);
+            Assert.Contains("ui Text \"Punkty 1\"", Gra.Ekran());
         }
 
         [Fact]

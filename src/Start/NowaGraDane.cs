@@ -154,6 +154,7 @@ namespace Start
         {
             GameObject obiekt = Definicje.Obiekt("TalentsMenager", null, typeof(TalentsMenager));
             TalentsMenager menager = obiekt.GetComponent<TalentsMenager>();
+            menager.ExpNaPoziom = 128; // poziom 1: jego potwory (6-10 po 16 XP) z questem lowcy (3 potwory) daja jeden awans
             foreach (var t in Talenty)
             {
                 GameObject dzialanie = Definicje.Obiekt(t.klucz, null, t.skrypt);
