@@ -19,6 +19,56 @@ namespace Testy
             return system;
         }
 
+        static int Licznik(string klucz)
+        {
+            return AchievementsSystem.Instance.GetAchievement(klucz).BierzacaWartosc;
+        }
+
+        static void Zabij(GameObject cel)
+        {
+            cel.BroadcastMessage("OnApplyDamage", new Event_ApplyDmg(99999, EDamageTYpe.Bezposrednie, EZadajacyObrazenia.Gracz));
+            Player.Frames(2);
+            Assert.True(cel == null);
+        }
+
+        [Fact]
+        public void ZabiciaPotworowMiniBossaIKazdegoBossaOrazCzasGryLiczaSieWStatystykachIWracajaZZapisu()
+        {
+            PotworyTests.PoziomBezPotworow();
+            GameObject herszt = PotworyTests.Postaw("Potwory/Herszt", new Vector3(0, 3, 0));
+            GameObject truposz = PotworyTests.Postaw("Potwory/Truposz", new Vector3(-3, 0, 0));
+            herszt.BroadcastMessage("MESSAGE_CREATE_MONSTER_SPECIAL", Enemies.EEnemySkilType.MiniBoss);
+            Player.Frames(1);
+            Zabij(truposz);
+            Zabij(herszt);
+            Assert.Equal(2, Licznik(ZABICIA));
+            Assert.Equal(1, Licznik("licznik_zabicia_mini_bosa"));
+
+            // kazdy boss swoim kluczem (Lepper, wzor, tylko w sumie); cien Razenrotha sie nie liczy
+            var bossowie = new[] { ("Drzewiec", "bos_drzewiec_smierc"), ("Toxyczniak", "bos_toxyczny_smierc"), ("Wybuchacz", "bos_wybuchacz_smierc"),
+                ("KamiennyGolem", "bos_kemienny_golem_smierc"), ("BombelMan", "bos_bombel_man_smierc"), ("Jajko", "bos_jajko_smierc"),
+                ("Armagedon", "bos_armagedon_smierc"), ("Wiatrak", "bos_wiatrak_smierc"), ("FinalRazenroth", "bos_razenroth_smierc"), ("Lepper", null), ("CienRazenrotha", null) };
+            foreach (var (prefab, klucz) in bossowie)
+            {
+                Zabij(Object.Instantiate(Resources.Load<GameObject>("Bossowie/" + prefab), PlayerControler.Instance.transform.position + Vector3.right * 4, Quaternion.identity));
+                if (klucz != null) Assert.Equal(1, Licznik(klucz));
+            }
+            Assert.Equal(10, Licznik("licznik_zabicia_bosa"));
+
+            // czas gry na poziomie 1 bohaterem z profilu (Czarls), pelne sekundy
+            int las = Licznik("czas_las");
+            Player.Frames(300);
+            Assert.InRange(Licznik("czas_las") - las, 4, 5);
+            Assert.Equal(Licznik("czas_las"), Licznik("czas_postac_czarls"));
+
+            Player.Frames(1);
+            Player.Load("EkranStartowy"); // ponowne uruchomienie: liczniki wracaja z zapisu
+            Assert.Equal(2, Licznik(ZABICIA));
+            Assert.Equal(10, Licznik("licznik_zabicia_bosa"));
+            Assert.Equal(1, Licznik("bos_wiatrak_smierc"));
+            Assert.True(Licznik("czas_las") >= 5);
+        }
+
         [Fact]
         public void AchievementLiczyDoWartosciINauczaSieRaz()
         {

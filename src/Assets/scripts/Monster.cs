@@ -1783,6 +1783,11 @@ public class Monster : MonoBehaviour
         {
             GameEvents.Broadcast<GameObject>("Event_OnEnemyDead", gameObject);
             TalentsMenager.Instance.DodajXP();
+            AchievementsSystem.Instance.NauczAchievement("licznik_zabicie_potwora", 1);
+            if (TypPotwora == Enemies.EEnemySkilType.MiniBoss)
+            {
+                AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_mini_bosa", 1);
+            }
             GameSounds.PlaySound(DzwiekiGiniecia,Pozycja.position);
             if (KrewGiniecia != null && KrewGiniecia.Length > 0)
             {

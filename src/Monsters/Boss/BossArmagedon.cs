@@ -1726,6 +1726,8 @@ namespace Enemies{
 
 				LevelGui.LevelNewGUIControler.Instance.DestroyPasekHpBosa();
 				PlayerControler.Instance.BossWinner = true;
+				AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
+				AchievementsSystem.Instance.NauczAchievement("bos_armagedon_smierc", 1);
 			}
 		}
 

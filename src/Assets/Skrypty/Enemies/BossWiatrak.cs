@@ -1870,6 +1870,8 @@ namespace Enemies
                 AktywnyPasekHP = false;
                 LevelNewGUIControler.Instance.DestroyPasekHpBosa();
                 PlayerControler.Instance.BossWinner = true;
+                AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
+                AchievementsSystem.Instance.NauczAchievement("bos_wiatrak_smierc", 1);
             }
         }
 

@@ -979,6 +979,7 @@ public class MonsterChodzacy : MonoBehaviour {
 
 			GameEvents.Broadcast<GameObject>("Event_OnEnemyDead", this.gameObject);
 			TalentsMenager.Instance.DodajXP();
+			AchievementsSystem.Instance.NauczAchievement("licznik_zabicie_potwora", 1);
 
 			/// sound
 			GameSounds.PlaySound(DzwiekiGiniecia, Pozycja.position);

@@ -1723,6 +1723,8 @@ namespace Enemies
 				AktywnyPasekHP = false;
 				LevelNewGUIControler.Instance.DestroyPasekHpBosa();
 				PlayerControler.Instance.BossWinner = true;
+				AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
+				AchievementsSystem.Instance.NauczAchievement("bos_drzewiec_smierc", 1);
 			}
 		}
 		

@@ -1657,6 +1657,8 @@ public class BossJajko : MonoBehaviour
 			AktywnyPasekHP = false;
 			LevelGui.LevelNewGUIControler.Instance.DestroyPasekHpBosa();
 			PlayerControler.Instance.BossWinner = true;
+			AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
+			AchievementsSystem.Instance.NauczAchievement("bos_jajko_smierc", 1);
 		}
 	}
 

@@ -1734,6 +1734,8 @@ namespace Enemies
                 this.AktywnyPasekHP = false;
                 LevelGui.LevelNewGUIControler.Instance.DestroyPasekHpBosa();
                 PlayerControler.Instance.BossWinner = true;
+                AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
+                AchievementsSystem.Instance.NauczAchievement("bos_wybuchacz_smierc", 1);
             }
         }
         #endregion

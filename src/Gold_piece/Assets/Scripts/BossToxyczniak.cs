@@ -1086,6 +1086,8 @@ public class BossToxyczniak : MonoBehaviour
             //Zezwolenie na wyjscie z pokoju bossa - wyslanie info do gracza
             LevelGui.LevelNewGUIControler.Instance.DestroyPasekHpBosa();
             PlayerControler.Instance.BossWinner = true;
+            AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
+            AchievementsSystem.Instance.NauczAchievement("bos_toxyczny_smierc", 1);
         }
     }
 

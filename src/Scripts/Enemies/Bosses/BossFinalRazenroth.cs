@@ -2164,6 +2164,8 @@ namespace Enemies
                 LevelNewGUIControler.Instance.DestroyPasekHpBosa();
 
                 PlayerControler.Instance.BossWinner = true;
+                AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
+                AchievementsSystem.Instance.NauczAchievement("bos_razenroth_smierc", 1);
 
                 EPoziomTrudnosci trudnosc = GameSettings.PoziomTrudnosci;
                 if (trudnosc == EPoziomTrudnosci.Koszmar)

@@ -2120,6 +2120,7 @@ namespace Enemies
                 // Usuwanie paska skoro boss zgin¹³
                 LevelGui.LevelNewGUIControler.Instance.DestroyPasekHpBosa();
                 PlayerControler.Instance.BossWinner = true;
+                AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
             }
 
 

@@ -1650,6 +1650,8 @@ namespace Enemies
 				AktywnyPasekHP = false;
 				LevelGui.LevelNewGUIControler.Instance.DestroyPasekHpBosa();
 				PlayerControler.Instance.BossWinner = true;
+				AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
+				AchievementsSystem.Instance.NauczAchievement("bos_kemienny_golem_smierc", 1);
 			}
 		}
 		

@@ -593,6 +593,66 @@ public class PlayerControler : MonoBehaviour
 	}
 	
 	
+	float CzasGry;
+	
+	void Achievement_Czasu()
+	{
+		CzasGry += Time.deltaTime;
+		
+		if(CzasGry < 1.0f)
+		{
+			return;
+		}
+		
+		CzasGry -= 1.0f;
+		
+		switch(PlayerProfile.Instance.PostacGracza)
+		{
+			case EPlayerType.Czarls:
+			AchievementsSystem.Instance.NauczAchievement("czas_postac_czarls",1);
+			break;
+			
+			case EPlayerType.Ogniomistrz:
+			AchievementsSystem.Instance.NauczAchievement("czas_postac_ogniomistrz",1);
+			break;
+			
+			case EPlayerType.Szkieletor:
+			AchievementsSystem.Instance.NauczAchievement("czas_postac_szkielet",1);
+			break;
+			
+			case EPlayerType.Gandalf:
+			AchievementsSystem.Instance.NauczAchievement("czas_postac_dziadek",1);
+			break;
+			
+			case EPlayerType.Golem:
+			AchievementsSystem.Instance.NauczAchievement("czas_postac_golem",1);
+			break;
+		}
+		
+		switch(GameSettings.AktualnyPoziom)
+		{
+			case ERodzajPoziomu.Poziom_1:
+			AchievementsSystem.Instance.NauczAchievement("czas_las",1);
+			break;
+			
+			case ERodzajPoziomu.Poziom_2:
+			AchievementsSystem.Instance.NauczAchievement("czas_podziemia",1);
+			break;
+			
+			case ERodzajPoziomu.Poziom_3:
+			AchievementsSystem.Instance.NauczAchievement("czas_bagna",1);
+			break;
+			
+			case ERodzajPoziomu.Poziom_4:
+			AchievementsSystem.Instance.NauczAchievement("czas_pustkowia",1);
+			break;
+			
+			case ERodzajPoziomu.Poziom_5:
+			AchievementsSystem.Instance.NauczAchievement("czas_cmentarz",1);
+			break;
+		}
+	}
+	
 	void Achievement_Smierci()
 	{
 		EPlayerType GraczTyp = PlayerProfile.Instance.PostacGracza;
@@ -1000,6 +1060,7 @@ public class PlayerControler : MonoBehaviour
 	   
 	   
 		
+		Achievement_Czasu();
 		UstawKontNug();
 		RegenerujEnergie();	
 		MalyPociskPrzygotowanieDoStzralu();		

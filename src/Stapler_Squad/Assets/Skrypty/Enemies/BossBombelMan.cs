@@ -1687,6 +1687,8 @@ namespace Enemies
                 AktywnyPasekHP = false;
                 LevelGui.LevelNewGUIControler.Instance.DestroyPasekHpBosa();
                 PlayerControler.Instance.BossWinner = true;
+                AchievementsSystem.Instance.NauczAchievement("licznik_zabicia_bosa", 1);
+                AchievementsSystem.Instance.NauczAchievement("bos_bombel_man_smierc", 1);
             }
         }
         #endregion
