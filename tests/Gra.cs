@@ -10,7 +10,7 @@ namespace Testy
         static readonly object zamek = new object();
         static bool zarejestrowane;
 
-        public static void Zaladuj(string scena)
+        public static void Zaladuj(string scena, int ziarno = 1)
         {
             lock (zamek)
             {
@@ -26,7 +26,7 @@ namespace Testy
             Directory.CreateDirectory(Path.Combine(folder, "Documents"));
             Environment.SetEnvironmentVariable("HOME", folder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
-            UnityEngine.Random.InitState(1);
+            UnityEngine.Random.InitState(ziarno);
             Player.Load(scena);
         }
 

@@ -45,7 +45,11 @@ namespace Start
             PrefabyPoziomu.DodajElement(EElementGroup.ElementySpecjalne, () => Element("hazardzista", "Miejsca/Hazardzista", EElementType.Sklep, "sklepikarze"));
             PrefabyPoziomu.DodajElement(EElementGroup.ElementySpecjalne, () => Element("kantor", "Miejsca/Kantor", EElementType.Sklep, "sklepikarze"));
             PrefabyPoziomu.DodajElement(EElementGroup.ElementySpecjalne, () => Element("sklep_domowy", "Miejsca/SklepDomowy", EElementType.Sklep, "sklepikarze"));
-            PrefabyPoziomu.DodajElement(EElementGroup.ElementyZadkie, () => Element("kopalnia_zlota", "Miejsca/KopalniaZlota", EElementType.ElementyZadkie, "kopalniezlota"));
+            PrefabyPoziomu.DodajElement(EElementGroup.ElementyZadkie, () => Element("kopalnia_zlota", "Miejsca/KopalniaZlota", EElementType.ElementyZadkie, "kopalniezlota"), () => new LevelGeneratorElementsInfo
+            {
+                Nazwa = "Zadkie", Grupa = EElementGroup.ElementyZadkie, ProcentowaIloscLosowan = 10, SzansaNaWystapienie = 5,
+                OgraniczIloscWystapienPokoj = true, IloscWystapienwPokoj = new Vector2(1, 1), OgraniczIloscWystapienPoziom = true, IloscWystapienPoziom = new Vector2(1, 1),
+            });
             PrefabyPoziomu.DodajElement(EElementGroup.Dodatki, () => Element("ognisko", "Miejsca/Ognisko", EElementType.Dodatki), () => new LevelGeneratorElementsInfo
             {
                 Nazwa = "Ogniska", Grupa = EElementGroup.Dodatki, ProcentowaIloscLosowan = 10, SzansaNaWystapienie = 30,
@@ -215,6 +219,9 @@ namespace Start
             Hazard(gui.OknoHazardu, teksty);
             Wymiana(gui.OknoWymianyWalut, teksty);
             SklepDomowy(gui.OknoSklepu, gui, teksty);
+            List<GeneratorSekretType> sekrety = UnityEngine.Object.FindObjectOfType<LevelGenerator>().UstawieniaSekretow.Sekrety;
+            sekrety.Add(new GeneratorSekretType { TypSekretu = RodzajSekretu.KopalnieZlota, Waga = 2 });
+            sekrety.Add(new GeneratorSekretType { TypSekretu = RodzajSekretu.Sklepikarze, Waga = 2 });
         }
 
         static Text Napis(string nazwa, Transform rodzic, float x, float y, float szer, float wys, int rozmiar = 20, TextAnchor wyrownanie = TextAnchor.MiddleLeft)

@@ -91,7 +91,7 @@ namespace Start
             generator.Ustawienia.CiemneKolory.Add(Kolor("ciemny", poziom.Ciemny));
             generator.Ustawienia.JasneKolory.Add(Kolor("jasny", poziom.Jasny));
             generator.IloscPokoiSpecjalnych = new Vector2(1, 1);
-            generator.IloscPokoiSekretu = new Vector2(0, 1);
+            generator.IloscPokoiSekretu = new Vector2(1, 1);
             generator.ElementyGeneratora.AddRange(PrefabyPoziomu.ElementyGeneratora());
         }
 

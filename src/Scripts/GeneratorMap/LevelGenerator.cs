@@ -140,8 +140,8 @@ public class LevelGenerator : MonoBehaviour
             UstawBossa();
             UstawZawartoscPokoiSpecjalnych();
             UstawKapliczki();
-            WypelnijPokoje(false);
             Sekrety.UstawElementyStatyczne();
+            WypelnijPokoje(false);
         }
 
         SkanujGraf();
@@ -357,7 +357,7 @@ public class LevelGenerator : MonoBehaviour
     }
 
     /// <summary>
-    /// Pokoj w ktorym stanie portal do sekretu: zwykly pokoj z wolna komorka obok (a gdy takiego brak - dowolny z drzewa)
+    /// Pokoj w ktorym stanie portal do sekretu: zwykly pokoj z wolna komorka obok, przy ktorej zmiesci sie kolejny pokoj sekretu (a gdy takiego brak - dowolny z drzewa)
     /// </summary>
     private LevelRoom WybierzWejscieSekretu(List<LevelRoom> _Drzewo, out int _Kierunek)
     {
@@ -368,7 +368,7 @@ public class LevelGenerator : MonoBehaviour
             LevelRoom pokoj = _Drzewo[i];
             for (int k = 0; k < 4; k++)
             {
-                if (!WolnaKomorka(pokoj, k))
+                if (!WolnaKomorka(pokoj, k) || !MaWolnegoSasiada(pokoj, k))
                 {
                     continue;
                 }
