@@ -149,7 +149,8 @@ namespace Testy
         public void TytanWiatruPuszczaWiry()
         {
             GameObject boss = Walka("Wiatrak");
-            Czekaj("Wir");
+            // wir leci przodem bossa: puszczony w sciane (albo w gracza) ginie w tej samej klatce, wiec czekamy na trzy (co ~4,5 s)
+            Czekaj("Wir", 15);
             Obudzony(boss, "Tytan Wiatru");
         }
 
@@ -262,6 +263,8 @@ namespace Testy
         {
             GameObject boss = Walka("KamiennyGolem");
             Czekaj("KamienBufujacy");
+            // smierc, gdy zaden kamien nie leci (lecacy, ktory spadnie w klatce smierci, zdazy jeszcze postawic kamien)
+            for (int i = 0; i < 300 && GameObject.Find("RzucanyKamienBufujacy(Clone)") != null; i++) Player.Frames(1);
             List<GameObject> martwi = new List<GameObject>();
             GameEvents.AddListener<GameObject>("Event_OnBossDead", martwi.Add);
             boss.BroadcastMessage("OnApplyDamage", Cios(5000));

@@ -151,7 +151,7 @@ namespace Testy
         [Fact]
         public void MiksturaDzialaZBufemIZnikaZeSlotuAKazdaKsiegaRobiSwojeZOdnowieniem()
         {
-            Poziom();
+            PotworyTests.PoziomBezPotworow();   // ogary z sasiednich pokoi dobiegaja do gracza
             Upusc("Mikstura_Odpornosci_1_n", Gracz.transform.position);
             Player.Frames(2);
             Assert.Contains("ui Image Mikstura sprite=Mikstura_Odpornosci_1_n", Gra.Ekran());
@@ -371,7 +371,7 @@ namespace Testy
         [Fact]
         public void SkrzyniaNaKluczPiedestalKapliczkaOgniskoIKopalniaZlotaDzialajaIGeneratorMaJeWBazie()
         {
-            Poziom();
+            PotworyTests.PoziomBezPotworow();   // ogary z sasiednich pokoi dobiegaja do gracza
             List<MapElement> elementy = ElementsDataBase.Instance.Kontenery.Values.SelectMany(k => k.Elementy).ToList();
             foreach (string klucz in new[] { "skrzynia", "piedestal", "kapliczka", "ognisko", "kopalnia_zlota", "kupiec", "hazardzista", "kantor", "sklep_domowy", "skrzynka_niszczona" })
             {
@@ -747,7 +747,7 @@ namespace Testy
         [Fact]
         public void KazdyItemPasywnyIPetDzialajaWGrzeGdyZalozone()
         {
-            Poziom();
+            PotworyTests.PoziomBezPotworow();   // ogary z sasiednich pokoi dobiegaja do gracza
             Walka walka = new Walka();
             T Zaloz<T>(string klucz) where T : Component
             {

@@ -45,10 +45,11 @@ namespace Testy
             cel.SendMessage("OnApplyDamage", new Event_ApplyDmg(obrazenia, EDamageTYpe.Bezposrednie, EZadajacyObrazenia.Gracz));
         }
 
+        /// <summary>Punkt w komorce chodliwego wezla grafu (tez na jej rogu: 0,71 od srodka wezla).</summary>
         static bool Chodliwy(Vector3 p)
         {
             Pathfinding.GraphNode w = LevelGenerator.Instance.GrafKolizji.GetNearest(p);
-            return w != null && Vector2.Distance((Vector3)w.position, p) < 0.5f;
+            return w != null && Vector2.Distance((Vector3)w.position, p) < 0.75f;
         }
 
         static List<Monster> Potwory()
@@ -294,7 +295,7 @@ namespace Testy
             // odejscie: quest sie zaczyna
             Vector3 obok = PotworyTests.Miejsce(new Vector3(2.5f, 0, 0));
             Gracz.transform.position = new Vector3(obok.x, obok.y, Gracz.transform.position.z);
-            Player.Frames(3);
+            Player.Frames(1); // ziela liczone zaraz po wysianiu: to, ktore wypadnie pod graczem, zbiera on w nastepnej klatce
             QuestElementDestroyOnTrigger[] ziela = Object.FindObjectsOfType<QuestElementDestroyOnTrigger>();
             Assert.Equal(3, ziela.Length);
             LevelRoom pokoj = GameMapHelper.FindRoom(LevelGenerator.Instance.GameMap, zielarz.transform.position);

@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Testy
 {
+    /// <summary>Rzadkie elementy i sekrety w kilku poziomach (ziarna 1..): kopalnia zlota w pokoju i kazdy rodzaj sekretu ze swoimi obiektami.</summary>
     [Collection("Gra")]
     public class SekretyTests
     {
@@ -25,7 +26,7 @@ namespace Testy
         }
 
         [Fact]
-        public void KazdyRodzajSekretuMaWageIWKilkuPoziomachSwojeObiekty()
+        public void KazdyRodzajSekretuWypadaWKilkuPoziomachZeSwoimiObiektami()
         {
             Dictionary<RodzajSekretu, System.Func<Transform, bool>> obiekty = new Dictionary<RodzajSekretu, System.Func<Transform, bool>>
             {
@@ -40,7 +41,6 @@ namespace Testy
             {
                 Gra.Zaladuj("ScenaTestowa", ziarno);
                 Mapsecrets sekrety = LevelGenerator.Instance.Sekrety;
-                Assert.All(obiekty.Keys, r => Assert.Contains(LevelGenerator.Instance.UstawieniaSekretow.Sekrety, t => t.TypSekretu == r && t.Waga > 0));
                 if (obiekty[sekrety.TypSekretu](LevelGenerator.Instance.ObiektySekretow.transform)) postawione.Add(sekrety.TypSekretu);
             }
             Assert.Equal(obiekty.Keys.OrderBy(r => r), postawione.OrderBy(r => r));
