@@ -210,7 +210,7 @@ namespace Start
 
         // ---------------------------------------------------------------- okna sklepow
 
-        /// <summary>Okna sklepow w GUI poziomu (ScenaPoziomuGui zostawia je puste): kupiec, hazard, wymiana walut, sklep domowy.</summary>
+        /// <summary>Okna sklepow w GUI poziomu (ScenaPoziomuGui zostawia je puste): kupiec, hazard, wymiana walut, sklep domowy; sekrety kopalni zlota i sklepikarzy dla generatora.</summary>
         static void DoSceny()
         {
             LevelNewGUIControler gui = UnityEngine.Object.FindObjectOfType<LevelNewGUIControler>();
