@@ -256,6 +256,37 @@ namespace Testy
             Assert.NotNull(GameObject.Find("PociskMaly(Clone)").GetComponent<MonsterBolt>());
         }
 
+        [Fact]
+        public void CzarCieniaNaCeluWPierwszymKrokuNieRzucaINieRaniGoJakCzarBohatera()
+        {
+            GameObject cien = Walka("CienRazenrotha");
+            // cien stawia czar bohatera na celowniku i we FixedUpdate przerabia go na swoj pocisk; tam stoi cel
+            // niszczony przez gracza (jak kolce leczace Razenrotha)
+            DrzewiecSpike cel = new GameObject("Cel", typeof(BoxCollider2D)).AddComponent<DrzewiecSpike>();
+            cel.gameObject.layer = (int)EPhisycLayer.ElementNiszczony;
+            cel.Zycie = 1000;
+            cel.transform.SetParent(cien.GetComponent<BossRazenroth>().Celownik, false);
+            // animacja strzalu rusza w klatce, w ktorej powstaje pocisk
+            Animator animacja = cien.GetComponent<BossRazenroth>().Animacja;
+            System.IO.StringWriter log = new System.IO.StringWriter();
+            System.IO.TextWriter stary = Debug.Output;
+            Debug.Output = log;
+            try
+            {
+                for (int i = 0; i < 480 && !animacja.GetBool("Strzal"); i++)
+                {
+                    Player.Frames(1);
+                }
+            }
+            finally
+            {
+                Debug.Output = stary;
+            }
+            Assert.True(animacja.GetBool("Strzal"));
+            Assert.DoesNotContain("Exception", log.ToString());
+            Assert.Equal(1000, cel.Zycie);
+        }
+
         // ---------------------------------------------------------------- smierc i kolejny poziom
 
         [Fact]

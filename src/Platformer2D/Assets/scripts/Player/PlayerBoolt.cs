@@ -176,7 +176,9 @@ public class PlayerBoolt : MonoBehaviour
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		if(other.isTrigger) return;
-		if(Zniszczony) return;
+		// przed Start pocisk nie jest jeszcze wystrzelony: np. czar bohatera, ktory BossRazenroth we FixedUpdate
+		// przerabia na pocisk potwora (ten skrypt ginie z koncem klatki, a fizyka jest przed nia)
+		if(Zniszczony || StatyGracza == null) return;
 
 		int warstwa = 1 << other.gameObject.layer;
 		if((warstwa & LayerHelper.DestroyableForPlayer) != 0)
