@@ -561,7 +561,7 @@ namespace Enemies
             for (int i = 0; i < dl; i++)
             {
                 MaxWaga += SkilePostawowe[i].Waga;
-                if (MaxWaga >= k)
+                if (MaxWaga > k)
                 {
                     RandomWybor = i;
                     break;
@@ -592,7 +592,7 @@ namespace Enemies
             for (int i = 0; i < dl; i++)
             {
                 MaxWaga += SkileAlternatywne[i].Waga;
-                if (MaxWaga >= k)
+                if (MaxWaga > k)
                 {
                     RandomWybor = i;
                     break;
@@ -622,7 +622,7 @@ namespace Enemies
             for (int i = 0; i < dl; i++)
             {
                 MaxWaga += ChodzacySkile[i].Waga;
-                if (MaxWaga >= k)
+                if (MaxWaga > k)
                 {
                     RandomWybor = i;
                     break;
@@ -801,7 +801,7 @@ namespace Enemies
                 if (BierzacyCzasAgresywny > CzasAgresywny)
                 {
                     PostawaAgresywna = false;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    BierzacyPunkt = Sciezka != null ? Sciezka.vectorPath.Count : 0;
                     ObslugujSCiezke();
                 }
 
@@ -876,7 +876,7 @@ namespace Enemies
                 if (value >= DystansStrzalu && !ScigamGracza)
                 {
                     ScigamGracza = true;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    BierzacyPunkt = Sciezka != null ? Sciezka.vectorPath.Count : 0;
                     ObslugujSCiezkeNaGracza();
 
                     // Dystans przed scigniêciem
@@ -886,7 +886,7 @@ namespace Enemies
                 else if (value <= DystansZblirzenia && ScigamGracza)
                 {
                     ScigamGracza = false;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    BierzacyPunkt = Sciezka != null ? Sciezka.vectorPath.Count : 0;
 
                     ObslugujSCiezke();
                 }
@@ -902,7 +902,7 @@ namespace Enemies
                     // D³ugi stan skana
                     if (dist > DystansZblirzenia - 1f)
                     {
-                        BierzacyPunkt = Sciezka.vectorPath.Count;
+                        BierzacyPunkt = Sciezka != null ? Sciezka.vectorPath.Count : 0;
                         ObslugujSCiezkeNaGracza();
 
                         // Dystans przed scigniêciem
@@ -924,7 +924,7 @@ namespace Enemies
                     if (BierzacyCzasAgresywny > CzasAgresywny)
                     {
                         PostawaAgresywna = false;
-                        BierzacyPunkt = Sciezka.vectorPath.Count;
+                        BierzacyPunkt = Sciezka != null ? Sciezka.vectorPath.Count : 0;
                         ObslugujSCiezke();
                     }
                 }
@@ -1986,6 +1986,7 @@ namespace Enemies
         // Aplikowanie attack - Otrzymywanei ataków
         public void OnApplyDamage(Event_ApplyDmg _Dmg)
         {
+            if (!IsAlive) return;
             // Je¿eli wróg by³ nie aktywny aktywujemy automatycznie - u tego mob odwrtonie do innych jest aktywowny w temu
             if (IsActive == false)
             {
