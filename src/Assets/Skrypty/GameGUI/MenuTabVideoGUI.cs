@@ -62,7 +62,10 @@ namespace GameGUI
             }
             GameSounds.PlayGlobalSound2D("gui_button");
             // MenuRezSave przywraca je przez SetResolution(szer, wys, pelny ekran, vsync)
-            OknoPotwierdzenia.SetOldVideoSettings(Screen.currentResolution, QualitySettings.vSyncCount, Screen.fullScreen);
+            Resolution StaraRez = Screen.currentResolution;
+            StaraRez.width = Screen.width;
+            StaraRez.height = Screen.height;
+            OknoPotwierdzenia.SetOldVideoSettings(StaraRez, QualitySettings.vSyncCount, Screen.fullScreen);
             GameSettingsObiect.Instance.SetResolution(Rez.width, Rez.height, Screen.fullScreen, QualitySettings.vSyncCount);
             OknoPotwierdzenia.gameObject.SetActive(true);
             CzekaNaPotwierdzenie = true;
