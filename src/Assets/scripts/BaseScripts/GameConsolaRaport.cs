@@ -521,7 +521,8 @@ public class GameConsolaRaportErrors
                     {
                         errorBazowy[i] = true;
                         string _val = GetFreeString(inf.Wartosc);
-                        float _val2 = float.Parse(_val);
+                        float _val2;
+                        if (!float.TryParse(_val, out _val2)) continue;
 
 
                         int _value = (int)(_val2 * 100);
