@@ -510,7 +510,7 @@ namespace Enemies
 			{
 				IloscWag +=  SkilePostawowe[i].Waga;
 				
-				if( IloscWag >= Losowany)
+				if( IloscWag > Losowany)
 				{
 					IndexSkila = i;
 					break;
@@ -541,7 +541,7 @@ namespace Enemies
 			{
 				IloscWag +=  SkileAlternatywne[i].Waga;
 				
-				if( IloscWag >= Losowany)
+				if( IloscWag > Losowany)
 				{
 					IndexSkila = i;
 					break;
@@ -1600,6 +1600,7 @@ namespace Enemies
 		//Metoda ktora jest wywolywana jak tegi potwor dostanie dmg
 		public void OnApplyDamage(Event_ApplyDmg _Dmg)
 		{
+			if( IsAlive == false ) return;
 			if( IsActive == false )
 			{
 				AutoActivate();
