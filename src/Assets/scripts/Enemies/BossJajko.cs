@@ -429,7 +429,7 @@ public class BossJajko : MonoBehaviour
 		for(int i=0;i<SkilePostawowe.Length;i++)
 		{
 			_MaxWeight += SkilePostawowe[i].Waga;
-			if(_MaxWeight >= _ChooseNumber)
+			if(_MaxWeight > _ChooseNumber)
 			{
 				//Obecny skil element
 				_ChooseIndex = i;
@@ -455,7 +455,7 @@ public class BossJajko : MonoBehaviour
 		for(int i=0;i<SkileAlternatywne.Length;i++)
 		{
 			_MaxWeight += SkileAlternatywne[i].Waga;
-			if(_MaxWeight >= _ChooseNumber)
+			if(_MaxWeight > _ChooseNumber)
 			{
 				//Obecny skil element
 				_ChooseIndex = i;
@@ -482,7 +482,7 @@ public class BossJajko : MonoBehaviour
 		for(int i=0;i<ChodzacySkile.Length;i++)
 		{
 			_MaxWeight += ChodzacySkile[i].Waga;
-			if(_MaxWeight >= _ChooseNumber)
+			if(_MaxWeight > _ChooseNumber)
 			{
 				//Obecny skil element
 				_ChooseIndex = i;
@@ -653,7 +653,7 @@ public class BossJajko : MonoBehaviour
 			if(currdistancefromPlayer >= DystansStrzalu && !ScigamGracza)
 			{
 				ScigamGracza = true;
-				BierzacyPunkt = Sciezka.vectorPath.Count;
+				if(Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
 				ObslugujSCiezkeNaGracza();
 				DystansPrzedSciganiem = currdistancefromPlayer;
 				PozycjaGraczaPrzedSciganiem = _Target;
@@ -661,7 +661,7 @@ public class BossJajko : MonoBehaviour
 			else if(currdistancefromPlayer <= DystansZblirzenia && ScigamGracza)
 			{
 				ScigamGracza = false;
-				BierzacyPunkt = Sciezka.vectorPath.Count;
+				if(Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
 				ObslugujSCiezke();
 			}
 			else if(!ScigamGracza) ObslugujSCiezke();
@@ -671,7 +671,7 @@ public class BossJajko : MonoBehaviour
 				float dlugodsc = Vector3.Distance(_Target,PozycjaGraczaPrzedSciganiem);
 				if(dlugodsc > DystansZblirzenia-1f)
 				{
-					BierzacyPunkt = Sciezka.vectorPath.Count;
+					if(Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
 					ObslugujSCiezkeNaGracza();
 					DystansPrzedSciganiem = currdistancefromPlayer;
 					PozycjaGraczaPrzedSciganiem = _Target;
@@ -684,7 +684,7 @@ public class BossJajko : MonoBehaviour
 		if(Agresywnosc == EAgresywnosc.Agresywny && PostawaAgresywna && BierzacyCzasAgresywny > CzasAgresywny)
 		{
 			PostawaAgresywna = false;
-			BierzacyPunkt = Sciezka.vectorPath.Count;
+			if(Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
 			ObslugujSCiezke();
 		}
 
@@ -1539,6 +1539,7 @@ public class BossJajko : MonoBehaviour
 
 	public void OnApplyDamage(Event_ApplyDmg _Dmg)
 	{
+		if(!IsAlive) return;
 		if(!IsActive) AutoActivate();//Jezeli gracz trafi to automatycznie aktywuje bossa
 
 		if(IsFaza(2) && _Dmg.TypObrazen != EDamageTYpe.Czasowe)
