@@ -547,7 +547,7 @@ namespace Enemies
             for (int i = 0; i < SkilePostawowe.Length; i++)
             {
                 _SumaWag += SkilePostawowe[i].Waga;
-                if (_SumaWag >= _Wylosowana)
+                if (_SumaWag > _Wylosowana)
                 {
                     NumerWylosowanegoSkilu = i;
                     break;
@@ -571,7 +571,7 @@ namespace Enemies
             for (int i = 0; i < SkileAlternatywne.Length; i++)
             {
                 _SumaWag += SkileAlternatywne[i].Waga;
-                if (_SumaWag >= _Wylosowana)
+                if (_SumaWag > _Wylosowana)
                 {
                     NumerWylosowanegoSkilu = i;
                     break;
@@ -594,7 +594,7 @@ namespace Enemies
             for (int i = 0; i < ChodzacySkile.Length; i++)
             {
                 _SumaWag += ChodzacySkile[i].Waga;
-                if (_SumaWag >= _Wylosowana)
+                if (_SumaWag > _Wylosowana)
                 {
                     NumerWylosowanegoSkilu = i;
                     break;
@@ -811,7 +811,7 @@ namespace Enemies
                 if (dystans >= DystansStrzalu && !ScigamGracza)
                 {
                     ScigamGracza = true;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                     ObslugujSCiezkeNaGracza();
                     DystansPrzedSciganiem = dystans;
                     PozycjaGraczaPrzedSciganiem = playerPos;
@@ -821,7 +821,7 @@ namespace Enemies
                     if (dystans <= DystansZblirzenia && ScigamGracza)
                     {
                         ScigamGracza = false;
-                        BierzacyPunkt = Sciezka.vectorPath.Count;
+                        if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                         ObslugujSCiezke();
                     }
                     else if (!ScigamGracza)
@@ -838,7 +838,7 @@ namespace Enemies
                     float dist2 = Vector3.Distance(playerPos, PozycjaGraczaPrzedSciganiem);
                     if (dist2 > DystansZblirzenia - 1f)
                     {
-                        BierzacyPunkt = Sciezka.vectorPath.Count;
+                        if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                         ObslugujSCiezkeNaGracza();
                         DystansPrzedSciganiem = dystans;
                         PozycjaGraczaPrzedSciganiem = playerPos;
@@ -853,7 +853,7 @@ namespace Enemies
                 if (BierzacyCzasAgresywny > CzasAgresywny)
                 {
                     PostawaAgresywna = false;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                     ObslugujSCiezke();
                 }
             }
@@ -2016,6 +2016,7 @@ namespace Enemies
         #region Publiczne zdarzenia
         public void OnApplyDamage(Event_ApplyDmg _Dmg)
         {
+            if(!IsAlive) return;
 
             if(!IsActive)
             {
