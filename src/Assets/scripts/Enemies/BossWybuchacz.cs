@@ -521,7 +521,7 @@ namespace Enemies
             for (int i = 0; i < SkilePostawowe.Length; i++)
             {
                 wagaSkili += SkilePostawowe[i].Waga;
-                if (wagaSkili >= wybranaWaga)
+                if (wagaSkili > wybranaWaga)
                 {
                     index = i;
                     break;
@@ -547,7 +547,7 @@ namespace Enemies
             for (int i = 0; i < SkileAlternatywne.Length; i++)
             {
                 wagaSkili += SkileAlternatywne[i].Waga;
-                if (wagaSkili >= wybranaWaga)
+                if (wagaSkili > wybranaWaga)
                 {
                     index = i;
                     break;
@@ -574,7 +574,7 @@ namespace Enemies
             for (int i = 0; i < ChodzacySkile.Length; i++)
             {
                 wagaSkili += ChodzacySkile[i].Waga;
-                if (wagaSkili >= wybranaWaga)
+                if (wagaSkili > wybranaWaga)
                 {
                     index = i;
                     break;
@@ -769,7 +769,7 @@ namespace Enemies
                 if (DystansMiedzyGarczemPupotwore >= DystansStrzalu && ScigamGracza == false)
                 {//dal odjedzie od gracza na dystans
                     ScigamGracza = true;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;//reset sciezki
+                    if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;//reset sciezki
                     ObslugujSCiezkeNaGracza();
                     DystansPrzedSciganiem = DystansMiedzyGarczemPupotwore;
                     PozycjaGraczaPrzedSciganiem = PlayerPos;
@@ -1643,6 +1643,7 @@ namespace Enemies
 
         public void OnApplyDamage(Event_ApplyDmg _Dmg)
         {//REAKCJA NA DOSTANIE PRZEZ GARCZA
+            if (!IsAlive) return;
             if (!IsActive) this.AutoActivate();//startowanie gry w momencie zaatakowania
             if (IgnorujAtakiGracza == true && _Dmg.KtoZadaalObrazenia == EZadajacyObrazenia.Gracz) return;
             if (_Dmg.TypObrazen == EDamageTYpe.Bezposrednie)
