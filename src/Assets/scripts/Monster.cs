@@ -624,7 +624,7 @@ public class Monster : MonoBehaviour
             if (BierzacyCzasAgresywny > CzasAgresywny)
             {
                 PostawaAgresywna = false;
-                BierzacyPunkt = Sciezka.vectorPath.Count;
+                if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                 ObslugujSCiezke();
             }
             LosujCzasStania();
@@ -847,7 +847,7 @@ public class Monster : MonoBehaviour
             if (_dystans >= DystansStrzalu && ScigamGracza == false)
             {
                 ScigamGracza = true;
-                BierzacyPunkt = Sciezka.vectorPath.Count;
+                if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                 ObslugujSCiezkeNaGracza();
                 DystansPrzedSciganiem = _dystans;
                 PozycjaGraczaPrzedSciganiem = PozGracz;
@@ -855,7 +855,7 @@ public class Monster : MonoBehaviour
             else if (_dystans <= DystansZblirzenia && ScigamGracza == true)
             {
                 ScigamGracza = false;
-                BierzacyPunkt = Sciezka.vectorPath.Count;
+                if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                 ObslugujSCiezke();
             }
             else if (ScigamGracza == false)
@@ -868,7 +868,7 @@ public class Monster : MonoBehaviour
                 float _dystans2 = Vector3.Distance(PozGracz, PozycjaGraczaPrzedSciganiem);
                 if (_dystans2 > DystansZblirzenia - 1)
                 {
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                     ObslugujSCiezkeNaGracza();
                     DystansPrzedSciganiem = _dystans;
                     PozycjaGraczaPrzedSciganiem = PozGracz;
@@ -883,7 +883,7 @@ public class Monster : MonoBehaviour
                 if (BierzacyCzasAgresywny > CzasAgresywny)
                 {
                     PostawaAgresywna = false;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                     ObslugujSCiezke();
                 }
             }
