@@ -276,6 +276,23 @@ namespace Testy
             }
         }
 
+        [Fact]
+        public void WybuchRaniGraczaTymMniejImDalejOdSrodka()
+        {
+            PoziomBezPotworow();
+            int[] rany = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                Staty.IloscZycia = 100;
+                Object.Instantiate(Resources.Load<GameObject>("Potwory/Ataki/Wybuch"), Gracz.transform.position + Vector3.right * i * 1.2f, Quaternion.identity);
+                Assert.True(Czekaj(() => Staty.IloscZycia < 100, 90));
+                rany[i] = 100 - Staty.IloscZycia;
+                foreach (MonsterAoe ogien in Object.FindObjectsOfType<MonsterAoe>()) Object.Destroy(ogien.gameObject);
+                Player.Frames(2);
+            }
+            Assert.True(rany[1] < rany[0], rany[1] + " < " + rany[0]);
+        }
+
         /// <summary>Status na potworze tak, jak klada go gra (MonsterDebuffPuter: dziecko potwora).</summary>
         static void Status(GameObject potwor, string status)
         {

@@ -52,6 +52,11 @@ public class MonsterBomb : MonoBehaviour
     public float PobierzObrazenia(Vector3 _PozycjaCelu)
     {
         float o = this.Obrazenia;
+        if (ObrazeniaZalezneOdOdleglosci)
+        {
+            float d = Vector2.Distance(Pozycja.position, _PozycjaCelu);
+            o = Mathf.Clamp((1f - d / PromienObrazen) * this.Obrazenia, this.MinimalneObrazenia, this.Obrazenia);
+        }
         return (int)o;
     }
 
