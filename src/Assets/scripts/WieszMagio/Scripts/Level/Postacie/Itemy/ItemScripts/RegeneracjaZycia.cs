@@ -280,6 +280,10 @@ namespace Itemy
 						{
 							Aktywator=true;
 						}
+						else
+						{
+							Wampiryzm=false;
+						}
 					}
 					
 				}
@@ -332,6 +336,10 @@ namespace Itemy
 							if(Szansa)
 							{
 								Aktywator=true;
+							}
+							else
+							{
+								Wampiryzm=false;
 							}
 						}
 						
