@@ -939,7 +939,7 @@ public class BossToxyczniak : MonoBehaviour
         for (int i = 0; i < SkilePostawowe.Length; i++)
         {
             SUMA += SkilePostawowe[i].Waga;
-            if (SUMA >= LosowyRezultat)
+            if (SUMA > LosowyRezultat)
             {
                 Podstaw = i;
                 break;
@@ -968,7 +968,7 @@ public class BossToxyczniak : MonoBehaviour
         for (int i = 0; i < SkileAlternatywne.Length; i++)
         {
             SUMA += SkileAlternatywne[i].Waga;
-            if (SUMA >= LosowyRezultat)
+            if (SUMA > LosowyRezultat)
             {
                 Podstaw = i;
                 break;
@@ -990,6 +990,7 @@ public class BossToxyczniak : MonoBehaviour
 
     public void OnApplyDamage(Event_ApplyDmg _Dmg)
     {
+        if(IsAlive == false) return;
         if(IsActive == false)
         {
             AutoActivate();
