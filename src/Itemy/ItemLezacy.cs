@@ -18,6 +18,11 @@ public class ItemLezacy : MonoBehaviour
         MySprite.sprite = Item.GameIcon;
         Trigger.Item = _Item;
 
+        if (Ikona != null)
+        {
+            Ikona.Ikona = Item.Ikona_Gry;
+        }
+
         Vector2 punchVector = GameHelper.LosowyKierunek360();
 
         if (_AddForce)
@@ -66,7 +71,7 @@ public class ItemLezacy : MonoBehaviour
             GameEvents.Broadcast<GameItem, Vector3>("Event_OnItemSpawn", Item, transform.position);
         }
         
-        Ikona = LevelGui.LevelNewGUIControler.Instance.MapWindow.DodajIkoneItemu(gameObject, Item.Ikona_Gry, transform.position);
+        Ikona = LevelGui.LevelNewGUIControler.Instance.MapWindow.DodajIkoneItemu(gameObject, Item != null ? Item.Ikona_Gry : null, transform.position);
         Ikona.KalkulujPokuj = true;
         Ikona.SpawnerPozycja = transform.position;
     }
