@@ -448,7 +448,7 @@ namespace Enemies{
 			for(int i = 0 ; i <  SkilePostawowe.Length ; i++)
 			{
 				sumaWag +=SkilePostawowe[i].Waga;
-				if(sumaWag >= randomNumber)
+				if(sumaWag > randomNumber)
 				{
 					wylosowanySkil = i;
 					break;
@@ -471,7 +471,7 @@ namespace Enemies{
 			for(int i = 0 ; i <  SkileAlternatywne.Length ; i++)
 			{
 				sumaWag +=SkileAlternatywne[i].Waga;
-				if(sumaWag >= randomNumber)
+				if(sumaWag > randomNumber)
 				{
 					wylosowanySkil = i;
 					break;
@@ -494,7 +494,7 @@ namespace Enemies{
 			for(int i = 0 ; i <  ChodzacySkile.Length ; i++)
 			{
 				sumaWag += ChodzacySkile[i].Waga;
-				if(sumaWag >= randomNumber)
+				if(sumaWag > randomNumber)
 				{
 					wylosowanySkil = i;
 					break;
@@ -1607,6 +1607,9 @@ namespace Enemies{
 
 		public void OnApplyDamage(Event_ApplyDmg _Dmg)
 		{
+			if(!IsAlive)
+				return;
+
 			if(!IsActive)
 				AutoActivate();
 
