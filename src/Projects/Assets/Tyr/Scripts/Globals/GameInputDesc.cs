@@ -107,7 +107,11 @@ public class GameInputDescription
 
         if(positive || negative || altPositive || altNegative)
         {
-            if (!IsNegative)
+            if ((negative || altNegative) && !(positive || altPositive))
+            {
+                return -1f;
+            }
+            if (!IsNegative || !(negative || altNegative))
             {
                 return 1f;
             }
