@@ -643,7 +643,7 @@ namespace Enemies
             for (int i = 0; i < SkilePostawowe.Length; i++)
             {
                 wagaSkili += SkilePostawowe[i].Waga;
-                if (wagaSkili >= losowanieSkila)
+                if (wagaSkili > losowanieSkila)
                 {
                     wybranySkil = i;
                     break;
@@ -674,7 +674,7 @@ namespace Enemies
             for (int i = 0; i < SkileAlternatywne.Length; i++)
             {
                 wagaSkili += SkileAlternatywne[i].Waga;
-                if (wagaSkili >= losowanieSkila)
+                if (wagaSkili > losowanieSkila)
                 {
                     wybranySkil = i;
                     break;
@@ -706,7 +706,7 @@ namespace Enemies
             for (int i = 0; i < ChodzacySkile.Length; i++)
             {
                 wagaSkili += ChodzacySkile[i].Waga;
-                if (wagaSkili >= losowanieSkila)
+                if (wagaSkili > losowanieSkila)
                 {
                     wybranySkil = i;
                     break;
@@ -972,7 +972,8 @@ namespace Enemies
                 if (dystansDoCelu >= DystansStrzalu && !ScigamGracza)
                 {
                     ScigamGracza = true;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    if (Sciezka != null)
+                        BierzacyPunkt = Sciezka.vectorPath.Count;
                     ObslugujSCiezkeNaGracza();
 
                     DystansPrzedSciganiem = dystansDoCelu;
@@ -2039,6 +2040,7 @@ namespace Enemies
         /// <param name="_Dmg">Dane obrazen</param>
         public void OnApplyDamage(Event_ApplyDmg _Dmg)
         {
+            if (!IsAlive) return;
             if (!IsActive)
             {
                 AutoActivate();
