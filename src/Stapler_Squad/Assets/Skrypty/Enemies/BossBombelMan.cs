@@ -450,7 +450,7 @@ namespace Enemies
             for (int i = 0; i < SkilePostawowe.Length; i++)
             {
                 WagaCala += SkilePostawowe[i].Waga;
-                if (WagaCala >= WagaLosuj)
+                if (WagaCala > WagaLosuj)
                 { 
                     IndexZwroc = i;
                     break;
@@ -473,7 +473,7 @@ namespace Enemies
             for (int i = 0; i < SkileAlternatywne.Length; i++)
             {
                 WagaCala += SkileAlternatywne[i].Waga;
-                if (WagaCala >= WagaLosuj)
+                if (WagaCala > WagaLosuj)
                 { 
                     IndexZwroc = i;
                     break;
@@ -496,7 +496,7 @@ namespace Enemies
             for (int i = 0; i < ChodzacySkile.Length; i++)
             {
                 WagaCala += ChodzacySkile[i].Waga;
-                if (WagaCala >= WagaLosuj)
+                if (WagaCala > WagaLosuj)
                 { 
                     IndexZwroc = i;
                     break;
@@ -639,7 +639,7 @@ namespace Enemies
                 if (BierzacyCzasAgresywny > CzasAgresywny)
                 {
                     PostawaAgresywna = false;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                     ObslugujSCiezke();
                 }
                 LosujCzasStania();
@@ -691,7 +691,7 @@ namespace Enemies
                 if (Dystans >= DystansStrzalu && !ScigamGracza)
                 {
                     ScigamGracza = true;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                     ObslugujSCiezkeNaGracza();
                     DystansPrzedSciganiem = Dystans;
                     PozycjaGraczaPrzedSciganiem = PlayerPos;
@@ -699,7 +699,7 @@ namespace Enemies
                 else if (Dystans <= DystansZblirzenia && ScigamGracza)
                 {
                     ScigamGracza = false;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                     ObslugujSCiezke();
                 }
                 else if (!ScigamGracza)
@@ -712,7 +712,7 @@ namespace Enemies
                     float distNowaPoz = Vector3.Distance(PlayerPos, PozycjaGraczaPrzedSciganiem);
                     if (distNowaPoz > DystansZblirzenia - 1)
                     {
-                        BierzacyPunkt = Sciezka.vectorPath.Count;
+                        if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                         ObslugujSCiezkeNaGracza();
                         DystansPrzedSciganiem = Dystans;
                         PozycjaGraczaPrzedSciganiem = PlayerPos;
@@ -726,7 +726,7 @@ namespace Enemies
                 if (PostawaAgresywna && BierzacyCzasAgresywny > CzasAgresywny)
                 {
                     PostawaAgresywna = false;
-                    BierzacyPunkt = Sciezka.vectorPath.Count;
+                    if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
                     ObslugujSCiezke();
                 }
             }
@@ -1549,6 +1549,7 @@ namespace Enemies
         }
         public void OnApplyDamage(Event_ApplyDmg _Dmg)   //event wywoljawany na potworze ktory przyjmuje obrazenia
         {
+            if (!IsAlive) return;
             if (!IsActive)
             {
                 AutoActivate();
