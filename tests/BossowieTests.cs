@@ -299,6 +299,7 @@ namespace Testy
             List<GameObject> martwi = new List<GameObject>();
             GameEvents.AddListener<GameObject>("Event_OnBossDead", martwi.Add);
             boss.BroadcastMessage("OnApplyDamage", Cios(5000));
+            boss.BroadcastMessage("OnApplyDamage", Cios(5000)); // drugi cios w tej samej klatce nie zabija go drugi raz
             Player.Frames(2);
 
             Assert.True(boss == null);
@@ -312,7 +313,7 @@ namespace Testy
             Assert.DoesNotContain("ui Text \"Rognar\"", ekran);
             Assert.Contains("KamiennyGolem_Zwloki", ekran);
             Assert.Contains("Krew_", ekran);
-            Assert.Equal((Vector2)Srodek(PokojWalki), (Vector2)Object.FindObjectOfType<PortalBossa>().transform.position);
+            Assert.Equal((Vector2)Srodek(PokojWalki), (Vector2)Object.FindObjectsOfType<PortalBossa>().Single().transform.position);
 
             // waluta bossa (1 + poziom 1) i loot bossa; gracz zbiera walute, a pasek walut ja pokazuje
             ItemLezacy[] lezace = Object.FindObjectsOfType<ItemLezacy>();

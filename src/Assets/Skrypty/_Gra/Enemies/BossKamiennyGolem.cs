@@ -426,7 +426,7 @@ namespace Enemies
 			for (int i = 0; i < SkilePostawowe.Length; i++)
 			{
 				suma += SkilePostawowe[i].Waga;
-				if (suma >= temp)
+				if (suma > temp)
 				{
 					wynik = i;
 					break;
@@ -451,7 +451,7 @@ namespace Enemies
 			for (int i = 0; i < SkileAlternatywne.Length; i++)
 			{
 				suma += SkileAlternatywne[i].Waga;
-				if (suma >= temp)
+				if (suma > temp)
 				{
 					wynik = i;
 					break;
@@ -476,7 +476,7 @@ namespace Enemies
 			for (int i = 0; i < ChodzacySkile.Length; i++)
 			{
 				suma += ChodzacySkile[i].Waga;
-				if (suma >= temp)
+				if (suma > temp)
 				{
 					wynik = i;
 					break;
@@ -691,7 +691,7 @@ namespace Enemies
 				if (dystanNaAtak >= DystansStrzalu && !ScigamGracza)
 				{
 					ScigamGracza = true;
-					BierzacyPunkt = Sciezka.vectorPath.Count;
+					if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
 					ObslugujSCiezkeNaGracza();
 					DystansPrzedSciganiem = dystanNaAtak;
 					PozycjaGraczaPrzedSciganiem = graczPosition;
@@ -699,7 +699,7 @@ namespace Enemies
 				else if (dystanNaAtak <= DystansZblirzenia && ScigamGracza)
 				{
 					ScigamGracza = false;
-					BierzacyPunkt = Sciezka.vectorPath.Count;
+					if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
 					ObslugujSCiezke();
 				}
 				else if (!ScigamGracza)
@@ -712,7 +712,7 @@ namespace Enemies
 					float roznica = Vector3.Distance(graczPosition, PozycjaGraczaPrzedSciganiem);
 					if (roznica > (DystansZblirzenia-1))
 					{
-						BierzacyPunkt = Sciezka.vectorPath.Count;
+						if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
 						ObslugujSCiezkeNaGracza();
 						DystansPrzedSciganiem = dystanNaAtak;
 						PozycjaGraczaPrzedSciganiem = graczPosition;
@@ -728,7 +728,7 @@ namespace Enemies
 					if (BierzacyCzasAgresywny > CzasAgresywny)
 					{
 						PostawaAgresywna = false;
-						BierzacyPunkt = Sciezka.vectorPath.Count;
+						if (Sciezka != null) BierzacyPunkt = Sciezka.vectorPath.Count;
 						ObslugujSCiezke();
 					}
 				}	
@@ -1547,6 +1547,7 @@ namespace Enemies
 
 		public void OnApplyDamage(Event_ApplyDmg _Dmg)
 		{
+			if (!IsAlive) return;
 			if (!IsActive)
 			{
 				AutoActivate();
