@@ -526,7 +526,7 @@ namespace Enemies
             for (int i = 0; i < SkilePostawowe.Length; i++)
             {
                 WagaCala += SkilePostawowe[i].Waga;
-                if (WagaCala >= Los)
+                if (WagaCala > Los)
                 {
                     IndexBierzacy = i;
                     break;
@@ -550,7 +550,7 @@ namespace Enemies
             for (int i = 0; i < SkileAlternatywne.Length; i++)
             {
                 WagaCala += SkileAlternatywne[i].Waga;
-                if (WagaCala >= Los)
+                if (WagaCala > Los)
                 {
                     IndexBierzacy = i;
                     break;
@@ -578,7 +578,7 @@ namespace Enemies
             for (int i = 0; i < ChodzacySkile.Length; i++)
             {
                 WagaCala += ChodzacySkile[i].Waga;
-                if (WagaCala >= Los)
+                if (WagaCala > Los)
                 {
                     IndexBierzacy = i;
                     break;
@@ -1763,6 +1763,7 @@ namespace Enemies
 
         public void OnApplyDamage(Event_ApplyDmg _Dmg)
         {
+            if (!IsAlive) return;
             if (!IsActive)
             {
                 AutoActivate();
