@@ -54,6 +54,11 @@ public class MonsterAoe : MonoBehaviour
 	public float PobierzObrazenia(Vector3 _PozycjaCelu)
     {
         float o = this.Obrazenia;
+        if (ObrazeniaZalezneOdOdleglosci)
+        {
+            float d = Vector2.Distance(Pozycja.position, _PozycjaCelu);
+            o = Mathf.Clamp((1f - d / PromienObrazen) * this.Obrazenia, this.MinimalneObrazenia, this.Obrazenia);
+        }
         return (int)o;
     }
 	
