@@ -17,51 +17,45 @@ namespace Elementy
         public Rect GetRect(bool _MogeObracac)
         {
             Rect rect = new Rect(0.0f, 0.0f, 0.0f, 0.0f);
-            Vector2 v2_1 = Vector2.zero;
-            Vector2 v2_2 = Vector2.zero;
-            Vector2 vector2_1 = Vector2.zero;
-            Vector2 vector2_2 = (Vector2) Vector3.zero;
-            Vector2 v2_3 = (Vector2) this.gameObject.transform.localScale;
+            Vector2 Wielkosc = Vector2.zero;
+            Vector2 Skala = this.gameObject.transform.localScale;
             if (!this.Skaluj)
             {
-                v2_3.x = 1f;
-                v2_3.y = 1f;
+                Skala.x = 1f;
+                Skala.y = 1f;
             }
-            int num1 = 128;
-            int num2 = this.ExtraRadius * 2;
-            bool flag = false;
+            int Margines = 128;
+            int Dodatkowy = this.ExtraRadius * 2;
+            bool Trigger = false;
             if (this.Circle != null)
             {
-                vector2_1 = this.Circle.offset;
-                v2_2 = new Vector2(this.Circle.radius, this.Circle.radius);
-                vector2_2 = (Vector2) GameHelper.UnitToPIxels(new Vector3(this.Circle.radius * 2f, this.Circle.radius * 2f, 0.0f));
-                flag = this.Circle.isTrigger;
+                Wielkosc = GameHelper.UnitToPIxels(new Vector3(this.Circle.radius * 2f, this.Circle.radius * 2f, 0.0f));
+                Trigger = this.Circle.isTrigger;
             }
             else if (this.Box != null)
             {
-                vector2_1 = this.Box.offset;
                 if (!_MogeObracac)
                 {
-                    vector2_2 = (Vector2) GameHelper.UnitToPIxels(new Vector3(this.Box.size.x, this.Box.size.y, 0.0f));
+                    Wielkosc = GameHelper.UnitToPIxels(new Vector3(this.Box.size.x, this.Box.size.y, 0.0f));
                 }
                 else
                 {
-                    float num3 = this.Przekatna(this.Box.size.x, this.Box.size.y);
-                    vector2_2 = (Vector2) GameHelper.UnitToPIxels(new Vector3(num3, num3, 0.0f));
+                    float Bok = this.Przekatna(this.Box.size.x, this.Box.size.y);
+                    Wielkosc = GameHelper.UnitToPIxels(new Vector3(Bok, Bok, 0.0f));
                 }
-                flag = this.Box.isTrigger;
+                Trigger = this.Box.isTrigger;
             }
-            if (this.KolizJakTrigger && flag)
+            if (this.KolizJakTrigger && Trigger)
             {
-                vector2_2.x = (float) ((double) vector2_2.x * (double) v2_3.x + (double) num2);
-                vector2_2.y = (float) ((double) vector2_2.y * (double) v2_3.y + (double) num2);
+                Wielkosc.x = (float) ((double) Wielkosc.x * (double) Skala.x + (double) Dodatkowy);
+                Wielkosc.y = (float) ((double) Wielkosc.y * (double) Skala.y + (double) Dodatkowy);
             }
             else
             {
-                vector2_2.x = (float) ((double) vector2_2.x * (double) v2_3.x + (double) num2 + num1);
-                vector2_2.y = (float) ((double) vector2_2.y * (double) v2_3.y + (double) num2 + num1);
+                Wielkosc.x = (float) ((double) Wielkosc.x * (double) Skala.x + (double) Dodatkowy + Margines);
+                Wielkosc.y = (float) ((double) Wielkosc.y * (double) Skala.y + (double) Dodatkowy + Margines);
             }
-            rect = new Rect((float) (int) vector2_2.x, (float) (int) vector2_2.y, 0.0f, 0.0f);
+            rect = new Rect((float) (int) Wielkosc.x, (float) (int) Wielkosc.y, 0.0f, 0.0f);
             return rect;
         }
     }
