@@ -53,7 +53,7 @@ namespace Elementy
       Vector3 _Pozycja = this.transform.position;
       for (int index = 0; index < this.Obiekty.Count; ++index)
       {
-        _Pozycja.z = (float) ZMenager.Instance.Z_Random;
+        _Pozycja.z = ZMenager.Instance.Z_Random;
         GameObject gameObject = this.Obiekty[index];
         if (gameObject != null)
           ObjectPoolManager.CreatePooled(gameObject, _Pozycja, Quaternion.identity, EPoolOptions.DontUsePool);
@@ -70,11 +70,11 @@ namespace Elementy
         return;
       Vector3 _Pozycja = PlayerControler.Instance.transform.position;
       Vector3 position = this.transform.position;
-      if ((double) Vector3.Distance(_Pozycja, position) > (double) this.PromienObrazen)
+      if (Vector3.Distance(_Pozycja, position) > this.PromienObrazen)
         return;
       for (int index = 0; index < this.Debufy.Count; ++index)
       {
-        _Pozycja.z = (float) ZMenager.Instance.Z_Random;
+        _Pozycja.z = ZMenager.Instance.Z_Random;
         GameObject _Obj = this.Debufy[index];
         if (_Obj != null)
           ObjectPoolManager.CreatePooled(_Obj, _Pozycja, Quaternion.identity, EPoolOptions.DontUsePool).transform.parent = PlayerControler.Instance.transform;
@@ -84,20 +84,15 @@ namespace Elementy
     public float PobierzObrazenia(Vector2 _PozycjaCelu)
     {
       float _TrudnoscManagerObrazenia = TrudnoscMenager.Instance.ObliczDMGPotwora(this.ObrazeniaWybuchu);
-      float val1 = _TrudnoscManagerObrazenia;
+      float _Wynik = _TrudnoscManagerObrazenia;
       if (this.ObrazeniaZalezneOdOdleglosci)
       {
-        double num = (double) TrudnoscMenager.Instance.ObliczDMGMinimalnePotwora(this.MinimalneObrazenia);
-        Vector2 _Start = (Vector2) this.transform.position;
-        Vector2 _Koniec = _PozycjaCelu;
-        float num2 = Vector2.Distance(_Start, _Koniec);
-        float num3 = 1f;
-        float num4 = num3 - num2 / this.PromienObrazen;
-        float f = num4 * _TrudnoscManagerObrazenia;
-        float num5 = Mathf.Clamp(f, (float) num, _TrudnoscManagerObrazenia);
-        val1 = num5 = (float) (int) num5;
+        float _Minimalne = TrudnoscMenager.Instance.ObliczDMGMinimalnePotwora(this.MinimalneObrazenia);
+        float _Odleglosc = Vector2.Distance(this.transform.position, _PozycjaCelu);
+        float _Obrazenia = (1f - _Odleglosc / this.PromienObrazen) * _TrudnoscManagerObrazenia;
+        _Wynik = (int) Mathf.Clamp(_Obrazenia, _Minimalne, _TrudnoscManagerObrazenia);
       }
-      return (float) (int) val1;
+      return (int) _Wynik;
     }
 
     private void ZniszczElement()
@@ -114,21 +109,21 @@ namespace Elementy
     
     private void BijWszytskich()
     {
-      Vector2 vector2 = (Vector2) this.transform.position;
-      Collider2D[] collider2DArray = Physics2D.OverlapCircleAll(vector2, this.PromienObrazen, LayerHelper.DestroyableALL);
+      Vector2 Pozycja = this.transform.position;
+      Collider2D[] collider2DArray = Physics2D.OverlapCircleAll(Pozycja, this.PromienObrazen, LayerHelper.DestroyableALL);
       foreach (Collider2D collider2D in collider2DArray)
       {
         if(!collider2D.isTrigger)
         {
           if (collider2D.tag == "Potwor" || collider2D.tag == "Boss")
           {
-            double num = (double) this.PobierzObrazenia((Vector2) collider2D.gameObject.transform.position);
+            float Obrazenia = this.PobierzObrazenia(collider2D.gameObject.transform.position);
             EDamageTYpe _Typ = EDamageTYpe.Bomba;
             EZadajacyObrazenia _Zadajacy = EZadajacyObrazenia.Zabijacz;
-            Event_ApplyDmg _Dmg = new Event_ApplyDmg((float)num, _Typ, _Zadajacy) {
+            Event_ApplyDmg _Dmg = new Event_ApplyDmg(Obrazenia, _Typ, _Zadajacy) {
               ZadajacyObrazenia = this.gameObject
             };
-            collider2D.gameObject.BroadcastMessage("OnApplyDamage", (object) _Dmg, SendMessageOptions.DontRequireReceiver);
+            collider2D.gameObject.BroadcastMessage("OnApplyDamage", _Dmg, SendMessageOptions.DontRequireReceiver);
           }
           else if (collider2D.tag == "Gracz")
           {
@@ -136,16 +131,16 @@ namespace Elementy
             GameEvents.Broadcast<Event_Int_Value>("Event_OnZabijaczBombHitPlayer", eIntValue);
             if (eIntValue.Value == 0)
             {
-              double num1 = (double) this.PobierzObrazenia((Vector2) collider2D.gameObject.transform.position);
+              float Obrazenia = this.PobierzObrazenia(collider2D.gameObject.transform.position);
               EDamageTYpe _Typ = EDamageTYpe.Bomba;
               EZadajacyObrazenia _Zadajacy = EZadajacyObrazenia.Zabijacz;
-              Event_ApplyDmg _Dmg = new Event_ApplyDmg((float) num1, _Typ, _Zadajacy) {
+              Event_ApplyDmg _Dmg = new Event_ApplyDmg(Obrazenia, _Typ, _Zadajacy) {
                 ZadajacyObrazenia = this.gameObject
               };
-              float num2 = GameHelper.WartoscProcentowaZLiczby(PlayerControler.Instance.MojeStatystyki.Zycie.FixedWartosc, 25f);
-              if ((double) _Dmg.Obrazenia > (double) num2)
-                _Dmg.Obrazenia = num2;
-              collider2D.gameObject.BroadcastMessage("OnApplyDamage", (object) _Dmg, SendMessageOptions.DontRequireReceiver);
+              float MaksymalneObrazenia = GameHelper.WartoscProcentowaZLiczby(PlayerControler.Instance.MojeStatystyki.Zycie.FixedWartosc, 25f);
+              if (_Dmg.Obrazenia > MaksymalneObrazenia)
+                _Dmg.Obrazenia = MaksymalneObrazenia;
+              collider2D.gameObject.BroadcastMessage("OnApplyDamage", _Dmg, SendMessageOptions.DontRequireReceiver);
             }
           }
         }
@@ -154,8 +149,8 @@ namespace Elementy
     
     private void BijGracza()
     {
-      Vector2 vector2 = (Vector2) this.transform.position;
-      Collider2D[] collider2DArray = Physics2D.OverlapCircleAll(vector2, this.PromienObrazen, LayerHelper.DestroyableForMonster);
+      Vector2 Pozycja = this.transform.position;
+      Collider2D[] collider2DArray = Physics2D.OverlapCircleAll(Pozycja, this.PromienObrazen, LayerHelper.DestroyableForMonster);
       foreach (Collider2D collider2D in collider2DArray)
       {
         if(!collider2D.isTrigger && collider2D.tag == "Gracz")
@@ -164,16 +159,16 @@ namespace Elementy
           GameEvents.Broadcast<Event_Int_Value>("Event_OnZabijaczBombHitPlayer", eIntValue);
           if (eIntValue.Value == 0)
           {
-            double num1 = (double) this.PobierzObrazenia((Vector2) collider2D.gameObject.transform.position);
+            float Obrazenia = this.PobierzObrazenia(collider2D.gameObject.transform.position);
             EDamageTYpe _Typ = EDamageTYpe.Bomba;
             EZadajacyObrazenia _Zadajacy = EZadajacyObrazenia.Zabijacz;
-            Event_ApplyDmg _Dmg = new Event_ApplyDmg((float) num1, _Typ, _Zadajacy) {
+            Event_ApplyDmg _Dmg = new Event_ApplyDmg(Obrazenia, _Typ, _Zadajacy) {
               ZadajacyObrazenia = this.gameObject
             };
-            float num2 = GameHelper.WartoscProcentowaZLiczby(PlayerControler.Instance.MojeStatystyki.Zycie.FixedWartosc, 25f);
-            if ((double) _Dmg.Obrazenia > (double) num2)
-              _Dmg.Obrazenia = num2;
-            collider2D.gameObject.BroadcastMessage("OnApplyDamage", (object) _Dmg, SendMessageOptions.DontRequireReceiver);
+            float MaksymalneObrazenia = GameHelper.WartoscProcentowaZLiczby(PlayerControler.Instance.MojeStatystyki.Zycie.FixedWartosc, 25f);
+            if (_Dmg.Obrazenia > MaksymalneObrazenia)
+              _Dmg.Obrazenia = MaksymalneObrazenia;
+            collider2D.gameObject.BroadcastMessage("OnApplyDamage", _Dmg, SendMessageOptions.DontRequireReceiver);
           }
         }
       }
