@@ -25,24 +25,24 @@ namespace Elementy
 
     public bool ObrucDoGracza(Vector3 dir)
     {
-      bool flag = false;
-      Vector3 eulerAngles1 = this.ObiektObracany.rotation.eulerAngles;
-      float num1 = Mathf.Atan2(dir.y, dir.x) * 57.29578f + this.OffsetKonta;
-      Quaternion quaternion = Quaternion.Slerp(this.ObiektObracany.rotation, Quaternion.Euler(0.0f, 0.0f, num1) , this.SzybkoscObrotu);
-      Vector3 eulerAngles2 = quaternion.eulerAngles;
+      bool Obrocony = false;
+      Vector3 KatPrzed = this.ObiektObracany.rotation.eulerAngles;
+      float KatDoGracza = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg + this.OffsetKonta;
+      Quaternion quaternion = Quaternion.Slerp(this.ObiektObracany.rotation, Quaternion.Euler(0.0f, 0.0f, KatDoGracza) , this.SzybkoscObrotu);
+      Vector3 KatPo = quaternion.eulerAngles;
       this.ObiektObracany.rotation = quaternion;
-      if ((int) eulerAngles2.z == (int) eulerAngles1.z)
-        flag = true;
-      return flag;
+      if ((int) KatPo.z == (int) KatPrzed.z)
+        Obrocony = true;
+      return Obrocony;
     }
     
     public void GetKierunek()
     {
-      Vector3 vector3_1 = PlayerControler.Instance.transform.position;
+      Vector3 PozycjaGracza = PlayerControler.Instance.transform.position;
       Vector3 position = this.ObiektObracany.position;
-      vector3_1.z = 0.0f;
+      PozycjaGracza.z = 0.0f;
       position.z = 0.0f;
-      this.KierunekGracza = vector3_1 - position;
+      this.KierunekGracza = PozycjaGracza - position;
       this.KierunekGracza = this.KierunekGracza.normalized;
     }
     
@@ -52,8 +52,8 @@ namespace Elementy
       Vector3 position2 = this.ObiektObracany.position;
       position1.z = 0.0f;
       position2.z = 0.0f;
-      float num = Vector3.Distance(position1, position2);
-      if ((double) num <= (double) this.DystansZblizenia)
+      float Dystans = Vector3.Distance(position1, position2);
+      if (Dystans <= this.DystansZblizenia)
       {
         this.CzasTextu.CurrentValue += Time.deltaTime;
         if (this.CzasTextu.IsRedy)
@@ -71,13 +71,13 @@ namespace Elementy
     
     private void AlphaText()
     {
-      int num = 1;
+      int Kierunek = 1;
       if (!this.TextUp)
-        num = -1;
-      this.Alpha += Time.deltaTime * this.AlphaAmount * (float) num;
-      if ((double) this.Alpha > 1.0)
+        Kierunek = -1;
+      this.Alpha += Time.deltaTime * this.AlphaAmount * Kierunek;
+      if (this.Alpha > 1f)
         this.Alpha = 1f;
-      if ((double) this.Alpha < 0.0)
+      if (this.Alpha < 0.0f)
         this.Alpha = 0.0f;
       this.TextColor.a = this.Alpha;
       this.WyswietlanyDialog.color = this.TextColor;
@@ -95,10 +95,10 @@ namespace Elementy
     }
     private void UstawRodzajTextu()
     {
-      int num = this.Av("licznik_czrls_zabicie_razenroth");
+      int ZabiciaRazenrotha = this.Av("licznik_czrls_zabicie_razenroth");
       string _TextKey = LangMenager.Instance.GetLangString("g_dziad_uwolnienie");
       EPlayerType postacGracza = PlayerProfile.Instance.PostacGracza;
-      if (num <= 1 && postacGracza == EPlayerType.Czarls)
+      if (ZabiciaRazenrotha <= 1 && postacGracza == EPlayerType.Czarls)
       {
         this.WyswietlanyDialog.text = _TextKey;
       }
