@@ -16,14 +16,14 @@ public class DestroyableElement : MonoBehaviour
 
     private void OnApplyDamage(Event_ApplyDmg _Dmg)
     {
-      int val1 = (int) _Dmg.Obrazenia;
+      int Wyswietlane = (int) _Dmg.Obrazenia;
       if (_Dmg.IsCritical)
-        LevelGui.LevelGUI.Instance.WyswietlTextCue(LangMenager.Instance.GetLangString("s_critical") + " " + val1.ToString(), 2, this.transform.position, EGuiColorTextCue.CriticalZadany);
+        LevelGui.LevelGUI.Instance.WyswietlTextCue(LangMenager.Instance.GetLangString("s_critical") + " " + Wyswietlane.ToString(), 2, this.transform.position, EGuiColorTextCue.CriticalZadany);
       else
-        LevelGui.LevelGUI.Instance.WyswietlTextCue(val1.ToString(), this.transform.position, EGuiColorTextCue.ObrazeniaZadane);
+        LevelGui.LevelGUI.Instance.WyswietlTextCue(Wyswietlane.ToString(), this.transform.position, EGuiColorTextCue.ObrazeniaZadane);
       if (!this.LicznikZniszcenia)
       {
-        if ((double) _Dmg.Obrazenia > (double) this.ObrazeniaZniszczenia)
+        if (_Dmg.Obrazenia > this.ObrazeniaZniszczenia)
           this.ZniszczElement();
         else if (this.ElementyZniszczenia == null || this.ElementyZniszczenia.Length == 0)
         {

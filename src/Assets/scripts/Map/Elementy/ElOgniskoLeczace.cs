@@ -77,7 +77,7 @@ namespace Elementy
       if (!this.graczwpoblizu)
         return;
       this.CurrentTime += Time.deltaTime;
-      if ((double) this.CurrentTime < (double) this.OdstepLeczenia)
+      if (this.CurrentTime < this.OdstepLeczenia)
         return;
       this.Lecz();
       this.CurrentTime = 0.0f;
