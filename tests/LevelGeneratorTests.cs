@@ -65,14 +65,17 @@ namespace Testy
             OgraniczIloscWystapienPokoj = true, IloscWystapienwPokoj = new Vector2(2, 2)
         };
 
-        /// <summary>Scena poziomu: baza elementow z kilkoma kontenerami, generator z ustawieniami, gracz; ziarno 1.</summary>
-        static LevelGenerator Poziom()
+        /// <summary>Scena poziomu: baza elementow z kilkoma kontenerami, generator z ustawieniami, gracz; ziarno 1.
+        /// Kopalnia (tag sekretu kopalniezlota) moze wymagac poziomow.</summary>
+        static LevelGenerator Poziom(ERodzajPoziomu poziomyKopalni = 0)
         {
             Start.Warstwy.Zarejestruj();
             Engine.RegisterScene("TestGeneratora", () =>
             {
                 new GameObject("GameSettings", typeof(GameSettingsObiect));
                 GameObject baza = new GameObject("ElementsDataBase", typeof(ElementsDataBase));
+                MapElement kopalnia = Element("kopalnia", Prefab("Kopalnia", 1f, EPhisycLayer.ElementSpecjalny), EElementType.Event, "kopalniezlota");
+                kopalnia.Wymagania.Poziomy = poziomyKopalni;
                 Kontener(baza, EElementGroup.KamieniePokoju,
                     Element("kamien", Prefab("Kamien", 1f, EPhisycLayer.ElementyStatyczne), EElementType.KamienPokoju),
                     Element("glaz", Prefab("Glaz", 2f, EPhisycLayer.ElementyStatyczne), EElementType.KamienPokoju));
@@ -83,7 +86,7 @@ namespace Testy
                     Element("skrzynia", Prefab("Skrzynia", 1f, EPhisycLayer.ElementSpecjalny), EElementType.SkrzynkaOtwierana),
                     Element("piedestal", Prefab("Piedestal", 1f, EPhisycLayer.ElementSpecjalny), EElementType.PiedestalNaItem),
                     Element("sklep", Prefab("Sklep", 1f, EPhisycLayer.ElementSpecjalny), EElementType.Sklep),
-                    Element("kopalnia", Prefab("Kopalnia", 1f, EPhisycLayer.ElementSpecjalny), EElementType.Event, "kopalniezlota"));
+                    kopalnia);
 
                 LevelGenerator generator = new GameObject("LevelGenerator", typeof(LevelGenerator)).GetComponent<LevelGenerator>();
                 generator.Ustawienia = new UstawieniaGeneratora
@@ -178,6 +181,22 @@ namespace Testy
             // to samo ziarno - ta sama mapa
             List<Rectangle> pierwsza = pokoje.Select(p => p.RoomRect).ToList();
             Assert.Equal(pierwsza, Wszystkie(Poziom()).Select(p => p.RoomRect).ToList());
+        }
+
+        /// <summary>Losowanie sekretu po tagu bierze tylko elementy, ktore spelniaja wymagania poziomu.</summary>
+        [Fact]
+        public void TagSekretuNieDajeElementuInnegoPoziomu()
+        {
+            GameSettings.AktualnyPoziom = ERodzajPoziomu.Poziom_1;
+            List<MapElement> lista = new List<MapElement>();
+            Poziom(ERodzajPoziomu.Poziom_1);
+            MapElementsCaontainer.PobierzElementyoTagach("kopalniezlota", ref lista);
+            Assert.Single(lista);
+
+            lista.Clear();
+            Poziom(ERodzajPoziomu.Poziom_2);
+            MapElementsCaontainer.PobierzElementyoTagach("kopalniezlota", ref lista);
+            Assert.Empty(lista);
         }
 
         [Fact]

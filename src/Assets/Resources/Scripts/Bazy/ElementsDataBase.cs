@@ -133,9 +133,9 @@ public class ElementsDataBase : MonoBehaviour {
                 MapElementsCaontainer cont = konterner.Value;
                 cont.Initialize();
             }
+            SprawdzWymagania();
             // Stworz slownik Tagow dla grup, umozliwi to losowanie elementow o danym Tagu
             TwurzTagi();
-            SprawdzWymagania();
 
         }
 
