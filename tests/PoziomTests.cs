@@ -305,7 +305,7 @@ namespace Testy
             Assert.Contains("ui Text \"30/200\"", ekran);
             Assert.Contains("ui Slider 100 (20, 44", ekran);
             Assert.Contains("ui Image DuzyPocisk sprite=Pocisk_Duzy_Startowy_1_n color=RGBA(1.00, 0.00, 0.00, 1.00)", ekran);
-            Assert.Contains("ui Slider 20 (366, 50", ekran);
+            Assert.Contains("ui Slider 20 (366, 50, 56, 8)", ekran); // pasek odnowienia na dole ikony, nie na calej
             Assert.Contains("ui Text \"3\" (42, 675", ekran);
             Assert.Contains("ui Text \"25\" (142, 675", ekran);
             Assert.Contains("ui Text \"7\" (262, 675", ekran);

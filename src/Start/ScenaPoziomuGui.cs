@@ -144,11 +144,11 @@ namespace Start
 
             skrypt.MalyPociskImage = Obrazek("MalyPocisk", pasek, 290, 40, 56, 56);
             skrypt.DuzyPociskImage = Obrazek("DuzyPocisk", pasek, 356, 40, 56, 56);
-            skrypt.DuzyPociskSliderCD = Pasek("DuzyPocisk_CD", pasek, 356, 40, 56, 56);
+            skrypt.DuzyPociskSliderCD = Pasek("DuzyPocisk_CD", pasek, 356, 40, 56, 8);
             skrypt.PotionImage = Obrazek("Mikstura", pasek, 422, 40, 56, 56);
             skrypt.ControlPotion = Napis("Mikstura_Klawisz", pasek, 422, 10, 56, 26, 16, TextAnchor.MiddleCenter);
             skrypt.KsiazkaImage = Obrazek("Ksiega", pasek, 488, 40, 56, 56);
-            skrypt.KsiazkaSliderCD = Pasek("Ksiega_CD", pasek, 488, 40, 56, 56);
+            skrypt.KsiazkaSliderCD = Pasek("Ksiega_CD", pasek, 488, 40, 56, 8);
             skrypt.ControlBook = Napis("Ksiega_Klawisz", pasek, 488, 10, 56, 26, 16, TextAnchor.MiddleCenter);
             skrypt.SkilPasywny = Obrazek("SkilPasywny", pasek, 554, 40, 56, 56);
         }
