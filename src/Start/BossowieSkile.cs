@@ -194,10 +194,10 @@ namespace Start
         /// <summary>Kula leczaca: leci za graczem; gdy go dotknie, rani go i leczy bossa.</summary>
         static GameObject KulaLeczaca()
         {
-            GameObject kula = Obiekt("KulaLeczaca", ESortingLayer.PociskiSpele, typeof(RaznRothHP));
+            GameObject kula = Obiekt("KulaLeczaca", ESortingLayer.PociskiSpele, typeof(RazenRothHP));
             kula.AddComponent<Rigidbody2D>().isKinematic = true;
             Kolider(kula, 0.25f, true, EPhisycLayer.PociskPotwora);
-            RaznRothHP skrypt = kula.GetComponent<RaznRothHP>();
+            RazenRothHP skrypt = kula.GetComponent<RazenRothHP>();
             skrypt.CzasZycia = new Licznik(6);
             skrypt.Predkosc = new Vector2(2, 3);
             skrypt.LeczoneHP = 100;

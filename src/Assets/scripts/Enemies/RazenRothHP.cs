@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Enemies
 {
-    public class RaznRothHP : MonoBehaviour
+    public class RazenRothHP : MonoBehaviour
     {
         [NonSerialized]
         public Vector3 Kierunek = Vector3.zero;

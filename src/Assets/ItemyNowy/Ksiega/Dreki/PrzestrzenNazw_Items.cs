@@ -1,2 +1,2 @@
-// Przestrzen nazw, ktora ksiegi (Eq_KsiegaNowy, Eq_KsiegaArmagedon) importuja, a w ktorej nie ma jeszcze zadnej klasy.
+// Przestrzen nazw, ktora ksiegi (KsiegaNowy, KsiegaArmagedon) importuja, a w ktorej nie ma jeszcze zadnej klasy.
 namespace Items { }
